@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace STUDY
+{
+    public class CoreImageUI : MonoBehaviour
+    {
+        public Text cardNameText;
+
+        public GameObject bottomGo;
+        public Text unlockText;
+        public Text durationText;
+
+        public Image cardImage;
+
+        [Header("novel card")]
+        public GameObject novelCardGo;
+
+
+
+        // Start is called before the first frame update
+        void Start()
+        {
+
+        }
+
+        /// <summary>
+        /// The category picks the cast, so a category that doesn't match the card's class throws
+        /// InvalidCastException. Each subclass sets category in OnEnable.
+        /// </summary>
+        public void Init(CardObject inCard)
+        {
+
+            cardNameText.text = inCard.cardName;
+            // Hides both optional panels first, so nothing from the previous card stays visible.
+            InActiveAll();
+            switch (inCard.category)
+            {
+                case CARD_CATEGORY.Study:
+
+                    StudyCard tmpStudy =(StudyCard) inCard;
+                    StudyCardBuild(tmpStudy);
+                    break;
+                case CARD_CATEGORY.Play:
+
+                    PlayCard tmpPLay = (PlayCard)inCard;
+                    PlayCardBuild(tmpPLay);
+                    break;
+
+                case CARD_CATEGORY.Novel:
+                    NovelCard tmpNovel = (NovelCard)inCard;
+                    NovelCardBuild(tmpNovel);
+                    break;
+
+            }
+
+        }
+
+        public void InActiveAll()
+        {
+            novelCardGo.SetActive(false);
+
+            bottomGo.SetActive(false);
+        }
+
+        public void NovelCardBuild(NovelCard tmp)
+        {
+            novelCardGo.SetActive(true);
+
+            novelCardGo.GetComponentInChildren<Text>().text = tmp.dialogueString;
+
+            cardImage.sprite = tmp.avtorSpr;
+        }
+        public void PlayCardBuild(PlayCard tmp)
+        {
+            bottomGo.SetActive(false);
+            cardImage.sprite = null;
+        }
+        public void StudyCardBuild(STUDY.StudyCard tmp)
+        {
+            bottomGo.SetActive(true);
+            unlockText.text = tmp.unlock.ToString();
+            durationText.text = tmp.duration.ToString();
+            cardImage.sprite = null;
+        }
+    }
+}
