@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GridEnumberation;
 using UnityEngine.Tilemaps;
 
 namespace Dig {

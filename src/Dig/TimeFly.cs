@@ -40,7 +40,7 @@ namespace Dig{
 
             text +="第 "+day+" 天";
 
-            if (timestate==TimeState.day){
+            if (timestate==TimeState.Day){
                 text+=" 白天";
             }else{
                 text+=" 晚上";
