@@ -103,7 +103,7 @@ namespace STUDY
         /// <summary>
         /// position is ignored; the card always goes to the end of the draw list.
         /// </summary>
-        public void AddCard(CardObject inCard, int position)
+        public void AddCard(CardObject inCard, int position = 0)
         {
             print(string.Format("@@@@ the value inset to cardList is : {0} ", inCard.cardName));
 
