@@ -37,8 +37,8 @@ namespace Shoot
 
         public Transform leftDown;
         public Transform rightUp;
-        public Object[] enemies;
-        public Object[] bosses;
+        public GameObject[] enemies;
+        public GameObject[] bosses;
         public float[] rate1;
         private float rateTemp1;
         public float[] rate2;
