@@ -66,10 +66,16 @@ namespace UnityEngine
             lastCount = 0;
         }
 
-        internal static string Format(object message)
+        public static string Format(object message)
         {
             if (message == null) return "Null";
             return message is IFormattable f ? f.ToString(null, System.Globalization.CultureInfo.InvariantCulture) : message.ToString();
+        }
+
+        /// <summary>PlayerPrefs, sorted by key.</summary>
+        public static List<KeyValuePair<string, object>> Prefs()
+        {
+            return PlayerPrefs.values.OrderBy(p => p.Key, StringComparer.Ordinal).ToList();
         }
 
         // ---- scenes ----

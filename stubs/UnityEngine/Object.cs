@@ -55,6 +55,11 @@ namespace UnityEngine
             return (T)Host.Clone(original, null, true);
         }
 
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Host.Clone(original, parent, false);
+        }
+
         public static Object Instantiate(Object original, Transform parent)
         {
             return Host.Clone(original, parent, false);

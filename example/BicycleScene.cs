@@ -1,0 +1,13 @@
+namespace Example
+{
+    static partial class Scenes
+    {
+        static void Bicycle()
+        {
+        }
+
+        static void Back()
+        {
+        }
+    }
+}

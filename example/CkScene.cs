@@ -1,0 +1,13 @@
+namespace Example
+{
+    static partial class Scenes
+    {
+        static void CkCards()
+        {
+        }
+
+        static void CkWork()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Example
+{
+    static partial class Scenes
+    {
+        static void DigMap()
+        {
+        }
+
+        static void DigFloorEnd()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Example
+{
+    static partial class Scenes
+    {
+        static void Dxc()
+        {
+        }
+    }
+}
