@@ -108,64 +108,35 @@ namespace DG.Tweening
             }, target);
         }
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        /// <summary>A tween of one float, read when the tween starts and written at each step.</summary>
+        internal static Tweener To(Object target, float duration, System.Func<float> get, System.Action<float> set, float endValue)
         {
             return new Tweener(duration, tw =>
             {
-                float start = target.position.x;
+                float start = get();
                 float end = tw.Relative ? start + endValue : endValue;
-                return p =>
-                {
-                    Vector3 v = target.position;
-                    v.x = Lerp(start, end, p);
-                    target.position = Snap(v, snapping);
-                };
+                return p => set(Lerp(start, end, p));
             }, target);
+        }
+
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        {
+            return To(target, duration, () => target.position.x, x => target.position = Snap(new Vector3(x, target.position.y, target.position.z), snapping), endValue);
         }
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return new Tweener(duration, tw =>
-            {
-                float start = target.position.y;
-                float end = tw.Relative ? start + endValue : endValue;
-                return p =>
-                {
-                    Vector3 v = target.position;
-                    v.y = Lerp(start, end, p);
-                    target.position = Snap(v, snapping);
-                };
-            }, target);
+            return To(target, duration, () => target.position.y, y => target.position = Snap(new Vector3(target.position.x, y, target.position.z), snapping), endValue);
         }
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return new Tweener(duration, tw =>
-            {
-                float start = target.localPosition.x;
-                float end = tw.Relative ? start + endValue : endValue;
-                return p =>
-                {
-                    Vector3 v = target.localPosition;
-                    v.x = Lerp(start, end, p);
-                    target.localPosition = Snap(v, snapping);
-                };
-            }, target);
+            return To(target, duration, () => target.localPosition.x, x => target.localPosition = Snap(new Vector3(x, target.localPosition.y, target.localPosition.z), snapping), endValue);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return new Tweener(duration, tw =>
-            {
-                float start = target.localPosition.y;
-                float end = tw.Relative ? start + endValue : endValue;
-                return p =>
-                {
-                    Vector3 v = target.localPosition;
-                    v.y = Lerp(start, end, p);
-                    target.localPosition = Snap(v, snapping);
-                };
-            }, target);
+            return To(target, duration, () => target.localPosition.y, y => target.localPosition = Snap(new Vector3(target.localPosition.x, y, target.localPosition.z), snapping), endValue);
         }
 
         /// <summary>
@@ -235,34 +206,10 @@ namespace DG.Tweening
 
     public static class DOTweenModuleUI
     {
-        public static Tweener DOFade(this Image target, float endValue, float duration)
+        /// <summary>Fades the alpha of a UI Image or Text.</summary>
+        public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
-            return new Tweener(duration, tw =>
-            {
-                float start = target.color.a;
-                float end = tw.Relative ? start + endValue : endValue;
-                return p =>
-                {
-                    Color c = target.color;
-                    c.a = ShortcutExtensions.Lerp(start, end, p);
-                    target.color = c;
-                };
-            }, target);
-        }
-
-        public static Tweener DOFade(this Text target, float endValue, float duration)
-        {
-            return new Tweener(duration, tw =>
-            {
-                float start = target.color.a;
-                float end = tw.Relative ? start + endValue : endValue;
-                return p =>
-                {
-                    Color c = target.color;
-                    c.a = ShortcutExtensions.Lerp(start, end, p);
-                    target.color = c;
-                };
-            }, target);
+            return ShortcutExtensions.To(target, duration, () => target.color.a, a => target.color = new Color(target.color.r, target.color.g, target.color.b, a), endValue);
         }
     }
 }
