@@ -125,9 +125,7 @@ namespace EvviNor
                     case 0:
                         for (int j = 0; j < exchangable1.Length; j++)
                         {
-                            // The check uses exchangable1[selected] on every pass, not [j], so one
-                            // card's count decides the dimming of all three images.
-                            if (cardsBottle.cards[exchangable1[selected]].count < 1)
+                            if (cardsBottle.cards[exchangable1[j]].count < 1)
                             {
                                 cardsForExchange[j].color = new Color(1, 1, 1, 0.5f);
                                 exchangeBtn.interactable = false;
@@ -138,7 +136,7 @@ namespace EvviNor
                     case 1:
                         for (int j = 0; j < exchangable2.Length; j++)
                         {
-                            if (cardsBottle.cards[exchangable2[selected]].count < 1)
+                            if (cardsBottle.cards[exchangable2[j]].count < 1)
                             {
                                 cardsForExchange[j].color = new Color(1, 1, 1, 0.5f);
                                 exchangeBtn.interactable = false;
@@ -149,7 +147,7 @@ namespace EvviNor
                     case 2:
                         for (int j = 0; j < exchangable3.Length; j++)
                         {
-                            if (cardsBottle.cards[exchangable3[selected]].count < 1)
+                            if (cardsBottle.cards[exchangable3[j]].count < 1)
                             {
                                 cardsForExchange[j].color = new Color(1, 1, 1, 0.5f);
                                 exchangeBtn.interactable = false;
