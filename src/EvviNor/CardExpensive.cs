@@ -99,8 +99,8 @@ namespace EvviNor
             {
                 var tmpCard = cardList[i];
                 var tmpI = i;
-                BuildSingle(tmpCard, tmpI);
                 butotnList[tmpI].gameObject.SetActive(true);
+                BuildSingle(tmpCard, tmpI);
             }
             
         }
