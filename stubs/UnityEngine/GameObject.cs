@@ -78,14 +78,14 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            if (!activeInHierarchy) return default(T);
+            if (!includeInactive && !activeInHierarchy) return default(T);
             var own = GetComponent<T>();
             if (own != null) return own;
             for (int i = 0; i < tr.childCount; i++)
             {
-                var found = tr.GetChild(i).gameObject.GetComponentInChildren<T>();
+                var found = tr.GetChild(i).gameObject.GetComponentInChildren<T>(includeInactive);
                 if (found != null) return found;
             }
             return default(T);

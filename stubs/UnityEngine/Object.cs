@@ -133,9 +133,9 @@ namespace UnityEngine
             return go.GetComponents<T>();
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            return go.GetComponentInChildren<T>();
+            return go.GetComponentInChildren<T>(includeInactive);
         }
 
         public T GetComponentInParent<T>()
