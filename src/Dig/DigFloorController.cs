@@ -492,7 +492,7 @@ namespace Dig
             if (inPara.category == Clicker_Category.GRASS || inPara.category == Clicker_Category.ZOMBIE)
             {
 
-                operateBtn.GetComponentInChildren<Text>().text = "消耗 " + inPara.consume;
+                operateBtn.GetComponentInChildren<Text>(true).text = "消耗 " + inPara.consume;
                 Vector3 tmpLoc = inPara.loc;
                 // loc is copied into a local so the handler keeps this tile's cell.
                 operateBtn.onClick.AddListener(() => { Dig(tmpLoc); });
@@ -529,13 +529,13 @@ namespace Dig
             {
                 print("can not go home");
                 operateBtn.interactable = false;
-                operateBtn.GetComponentInChildren<Text>().text = "无法拯救";
+                operateBtn.GetComponentInChildren<Text>(true).text = "无法拯救";
             }
             else
             {
                 print("go home");
                 operateBtn.interactable = true;
-                operateBtn.GetComponentInChildren<Text>().text = "拯救";
+                operateBtn.GetComponentInChildren<Text>(true).text = "拯救";
                 operateBtn.onClick.AddListener(() => { Dig(para.loc); });
             }
             operateBtn.gameObject.SetActive(true);
