@@ -228,9 +228,8 @@ namespace Dig
 
         public void BuildNight()
         {
-            // 3 * Vector3.one gives (3, 3, 3). Only x and y pick the slot, so the creature lands
-            // in [7][7] before any random placement.
-            BuildItem(DogGo, 3 * Vector3.one);
+            // The creature takes [7][7] before any random placement.
+            BuildItem(DogGo, new Vector3(3, 3));
             for (int i = 0; i < 5; i++)
             {
                 Vector3 uv3 = GetUsefulV3();
