@@ -33,7 +33,7 @@ namespace Example
             descs.ForEach(t => t.gameObject.SetActive(false));
 
             var banner = Image("TimeFly", canvas);
-            var bannerText = Text("Text", banner.gameObject);
+            var bannerText = Text("bannerText", banner.gameObject);
             var timeFly = banner.gameObject.Add<TimeFly>(t => t.descText = bannerText);
 
             var check = Go("CheckPanel", canvas);
@@ -83,7 +83,7 @@ namespace Example
                 h.leaveBtn = Button("btn_Leave", homeButtons, label: "离开");
                 h.packagePanelGo = packagePanel;
                 h.homeLayerGo = homeLayer;
-                h.homeOperateBtnGo = homeButtons.gameObject;
+                h.homeOperateBtnGo = homeButtons;
                 h.fatherCtrl = ctrl;
                 h.testItem = woods[0];
             });
