@@ -228,9 +228,8 @@ namespace Dig
 
         public void BuildNight()
         {
-            // 3 * Vector3.one gives (3, 3, 3). Only x and y pick the slot, so the creature lands
-            // in [7][7] before any random placement.
-            BuildItem(DogGo, 3 * Vector3.one);
+            // The creature takes [7][7] before any random placement.
+            BuildItem(DogGo, new Vector3(3, 3));
             for (int i = 0; i < 5; i++)
             {
                 Vector3 uv3 = GetUsefulV3();
@@ -492,7 +491,7 @@ namespace Dig
             if (inPara.category == Clicker_Category.GRASS || inPara.category == Clicker_Category.ZOMBIE)
             {
 
-                operateBtn.GetComponentInChildren<Text>().text = "消耗 " + inPara.consume;
+                operateBtn.GetComponentInChildren<Text>(true).text = "消耗 " + inPara.consume;
                 Vector3 tmpLoc = inPara.loc;
                 // loc is copied into a local so the handler keeps this tile's cell.
                 operateBtn.onClick.AddListener(() => { Dig(tmpLoc); });
@@ -529,13 +528,13 @@ namespace Dig
             {
                 print("can not go home");
                 operateBtn.interactable = false;
-                operateBtn.GetComponentInChildren<Text>().text = "无法拯救";
+                operateBtn.GetComponentInChildren<Text>(true).text = "无法拯救";
             }
             else
             {
                 print("go home");
                 operateBtn.interactable = true;
-                operateBtn.GetComponentInChildren<Text>().text = "拯救";
+                operateBtn.GetComponentInChildren<Text>(true).text = "拯救";
                 operateBtn.onClick.AddListener(() => { Dig(para.loc); });
             }
             operateBtn.gameObject.SetActive(true);
