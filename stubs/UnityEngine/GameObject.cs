@@ -78,14 +78,15 @@ namespace UnityEngine
             return list.ToArray();
         }
 
+        /// <summary>The object itself is always searched; its children only when active.</summary>
         public T GetComponentInChildren<T>()
         {
-            if (!activeInHierarchy) return default(T);
             var own = GetComponent<T>();
             if (own != null) return own;
             for (int i = 0; i < tr.childCount; i++)
             {
-                var found = tr.GetChild(i).gameObject.GetComponentInChildren<T>();
+                var child = tr.GetChild(i).gameObject;
+                var found = child.activeInHierarchy ? child.GetComponentInChildren<T>() : default(T);
                 if (found != null) return found;
             }
             return default(T);
