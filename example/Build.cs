@@ -46,6 +46,12 @@ namespace Example
             return button;
         }
 
+        /// <summary>A button whose label is a Text on its own object (so it is found while the button is off).</summary>
+        public static Button LabelButton(string name, GameObject parent, string label = "")
+        {
+            return Text(name, parent, label).gameObject.Add<Button>();
+        }
+
         public static Slider Slider(string name, GameObject parent, float max = 1)
         {
             return Go(name, parent).Add<Slider>(s => s.maxValue = max);

@@ -26,7 +26,7 @@ namespace Example
             home.durableText = Text("durableText", home.gameObject, "10/10");
 
             var operatePanel = Go("operatePanel", canvas);
-            var operateBtn = Button("btn_Operate", operatePanel);
+            var operateBtn = LabelButton("btn_Operate", operatePanel);
             operateBtn.gameObject.SetActive(false);
             var descs = new List<Text>();
             for (int i = 1; i <= 3; i++) descs.Add(Text("desc" + i, operatePanel));

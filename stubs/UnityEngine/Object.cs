@@ -133,9 +133,9 @@ namespace UnityEngine
             return go.GetComponents<T>();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            return go.GetComponentInChildren<T>(includeInactive);
+            return go.GetComponentInChildren<T>();
         }
 
         public T GetComponentInParent<T>()
