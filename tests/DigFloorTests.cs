@@ -31,7 +31,7 @@ namespace Game.Tests
 
         static string Operate()
         {
-            return Find("btn_Operate").activeSelf ? Find("btn_Operate").GetComponentInChildren<Text>(true).text : "";
+            return Find("btn_Operate").activeSelf ? Text("btn_Operate") : "";
         }
 
         static bool OperateOn()
