@@ -194,7 +194,8 @@ namespace Example
         {
             try
             {
-                m.Invoke(target, values);
+                // As an animation event or SendMessage, a method that returns IEnumerator runs as a coroutine.
+                if (m.Invoke(target, values) is System.Collections.IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
             }
             catch (TargetInvocationException e)
             {

@@ -78,11 +78,11 @@ namespace Game.Tests
         [Fact]
         public void CustomScriptLogsAndWaits()
         {
-            var output = Run("xrfl", "call CustomScript CustomScript.MyFunction\ncall CustomScript CustomScript.StartCoroutine MyCoroutine\nwait 1.9");
+            var output = Run("xrfl", "call CustomScript CustomScript.MyFunction\ncall CustomScript CustomScript.MyCoroutine\nwait 1.9");
             Assert.Contains("Called my function", output);
             Assert.Contains("Called my coroutine", output);
             Assert.DoesNotContain("Coroutine finished", output);
-            Assert.Contains("Coroutine finished", Run("xrfl", "call CustomScript CustomScript.StartCoroutine MyCoroutine\nwait 2"));
+            Assert.Contains("Coroutine finished", Run("xrfl", "call CustomScript CustomScript.MyCoroutine\nwait 2"));
         }
     }
 }

@@ -177,13 +177,6 @@ namespace UnityEngine
             return Host.StartCoroutine(this, routine);
         }
 
-        /// <summary>Starts the script's IEnumerator method of that name.</summary>
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var m = GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-            return Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
-        }
-
         public static void print(object message)
         {
             Debug.Log(message);
