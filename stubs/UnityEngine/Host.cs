@@ -219,9 +219,9 @@ namespace UnityEngine
 
         /// <summary>OnDisable for every awake, enabled script of an object and its active children;
         /// their coroutines stop.</summary>
-        static void Disable(GameObject go)
+        static void Disable(GameObject go, bool root = false)
         {
-            if (!go.self) return;
+            if (!go.self && !root) return;
             foreach (var c in go.components.OfType<MonoBehaviour>().ToList())
             {
                 StopCoroutines(c);
@@ -234,7 +234,7 @@ namespace UnityEngine
         {
             if (building || go.asset) return;
             if (now) Activate(go);
-            else Disable(go);
+            else Disable(go, true);
         }
 
         // ---- Instantiate and Destroy ----
