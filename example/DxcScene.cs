@@ -22,8 +22,8 @@ namespace Example
             player.Add<DXCPlayerData>(d => d.currentHp = 10);
             var canvas = Go("Canvas");
             var audio = Go("Audio");
-            Emitter("voice", audio, "emitter");
-            Emitter("getItemSound", audio, "getItemEmitter");
+            DxcEmitter("voice", audio, "emitter");
+            DxcEmitter("getItemSound", audio, "getItemEmitter");
             var music = Go("Music", audio);
             music.Add<StudioEventEmitter>();
             music.Add<FmodCtrl>();
@@ -62,7 +62,7 @@ namespace Example
                 c.weaponGoList = cards;
                 c.originPosList = new List<Vector3>();
                 c.chooseThisWeaponList = new List<bool>();
-                c.cardClickSound = Emitter("cardClickSound", audio);
+                c.cardClickSound = DxcEmitter("cardClickSound", audio);
             });
 
             var ui = canvas.Add<DXC.UIController>();
@@ -80,11 +80,11 @@ namespace Example
             f.suceessGo = success;
             f.failGo = fail;
             f.failBtn = Button("btn_Restart", fail, label: "重新开始");
-            f.successSound = Emitter("successSound", audio);
-            f.failSound = Emitter("failSound", audio);
-            f.attackSound = Emitter("attackSound", audio);
-            f.quitBtnSound = Emitter("quitBtnSound", audio);
-            f.attackBtnSound = Emitter("attackBtnSound", audio);
+            f.successSound = DxcEmitter("successSound", audio);
+            f.failSound = DxcEmitter("failSound", audio);
+            f.attackSound = DxcEmitter("attackSound", audio);
+            f.quitBtnSound = DxcEmitter("quitBtnSound", audio);
+            f.attackBtnSound = DxcEmitter("attackBtnSound", audio);
             f.father = ui;
 
             var talk = Go("talkPanel", canvas);
@@ -118,7 +118,7 @@ namespace Example
 
             var grid = Go("Grid");
             var walls = Go("walls", grid).Add<Tilemap>();
-            var wall = Tile("wall", null);
+            var wall = DxcTile("wall", null);
             for (int i = -5; i <= 5; i++)
                 for (int side = -1; side <= 1; side += 2)
                 {
@@ -129,26 +129,26 @@ namespace Example
             var kinds = new Dictionary<char, (int layer, TileBase tile)>
             {
                 ['#'] = (2, wall),
-                ['S'] = (0, Tile("slime", Monster<EnemyBase>("slime", "史莱姆", 8, 2, 10))),
-                ['K'] = (0, Tile("skeleton", Monster<EnemyBase>("skeleton", "骷髅王", 30, 6, 20))),
-                ['X'] = (0, Tile("boss", Monster<EnemyBoss>("boss", "恶龙", 3, 1, 10, b => b.bossIndex = 1))),
-                ['1'] = (1, Tile("sword1", Thing<ItemSword>("普通的剑", s => s.swordName = "普通的剑"))),
-                ['F'] = (1, Tile("sword2", Thing<ItemSword>("炎之剑", s => s.swordName = "炎之剑"))),
-                ['E'] = (1, Tile("sword3", Thing<ItemSword>("耐久剑", s => s.swordName = "耐久剑"))),
-                ['G'] = (1, Tile("sword4", Thing<ItemSword>("神之剑", s => s.swordName = "神之剑"))),
-                ['H'] = (1, Tile("hpBottle", Thing<HpBottle>("hpBottle", h => h.addHp = 5))),
-                ['C'] = (1, Tile("chest", Thing<Chest>("chest", c => c.addGold = 3))),
-                ['U'] = (1, Tile("upStair", Thing<Stairs>("upStair", s => s.upStaris = true))),
-                ['d'] = (1, Tile("downStair", Thing<Stairs>("downStair"))),
-                ['D'] = (1, Tile("doctor", Thing<Doctor>("doctor", n => { n.desc = "医生：2金币恢复5点生命，治疗吗？"; n.addHp = 5; n.costGold = 2; }))),
-                ['T'] = (1, Tile("trainer", Thing<Trainner>("trainer", n => { n.desc = "教官：3金币生命上限+5，训练吗？"; n.addMaxHp = 5; n.costGold = 3; }))),
-                ['B'] = (1, Tile("blackSmith", Thing<BlackSmith>("blackSmith", n => { n.desc = "铁匠：3金币修好所有的剑，修吗？"; n.costGold = 3; }))),
-                ['R'] = (1, Tile("repairer", Thing<NPCBase>("repairer", n => n.desc = "repairSword"))),
+                ['S'] = (0, DxcTile("slime", DxcMonster<EnemyBase>("slime", "史莱姆", 8, 2, 10))),
+                ['K'] = (0, DxcTile("skeleton", DxcMonster<EnemyBase>("skeleton", "骷髅王", 30, 6, 20))),
+                ['X'] = (0, DxcTile("boss", DxcMonster<EnemyBoss>("boss", "恶龙", 3, 1, 10, b => b.bossIndex = 1))),
+                ['1'] = (1, DxcTile("sword1", DxcThing<ItemSword>("普通的剑", s => s.swordName = "普通的剑"))),
+                ['F'] = (1, DxcTile("sword2", DxcThing<ItemSword>("炎之剑", s => s.swordName = "炎之剑"))),
+                ['E'] = (1, DxcTile("sword3", DxcThing<ItemSword>("耐久剑", s => s.swordName = "耐久剑"))),
+                ['G'] = (1, DxcTile("sword4", DxcThing<ItemSword>("神之剑", s => s.swordName = "神之剑"))),
+                ['H'] = (1, DxcTile("hpBottle", DxcThing<HpBottle>("hpBottle", h => h.addHp = 5))),
+                ['C'] = (1, DxcTile("chest", DxcThing<Chest>("chest", c => c.addGold = 3))),
+                ['U'] = (1, DxcTile("upStair", DxcThing<Stairs>("upStair", s => s.upStaris = true))),
+                ['d'] = (1, DxcTile("downStair", DxcThing<Stairs>("downStair"))),
+                ['D'] = (1, DxcTile("doctor", DxcThing<Doctor>("doctor", n => { n.desc = "医生：2金币恢复5点生命，治疗吗？"; n.addHp = 5; n.costGold = 2; }))),
+                ['T'] = (1, DxcTile("trainer", DxcThing<Trainner>("trainer", n => { n.desc = "教官：3金币生命上限+5，训练吗？"; n.addMaxHp = 5; n.costGold = 3; }))),
+                ['B'] = (1, DxcTile("blackSmith", DxcThing<BlackSmith>("blackSmith", n => { n.desc = "铁匠：3金币修好所有的剑，修吗？"; n.costGold = 3; }))),
+                ['R'] = (1, DxcTile("repairer", DxcThing<NPCBase>("repairer", n => n.desc = "repairSword"))),
             };
             var floors = new List<GameObject>
             {
-                Floor(grid, 1, kinds, "..K.DTBR.", "..S..1HC.", "..U.#GF.E"),
-                Floor(grid, 2, kinds, "......X..", ".....#d.."),
+                DxcFloor(grid, 1, kinds, "..K.DTBR.", "..S..1HC.", "..U.#GF.E"),
+                DxcFloor(grid, 2, kinds, "......X..", ".....#d.."),
             };
 
             var tm = Go("TileManager").Add<TileManager>(t =>
@@ -182,33 +182,27 @@ namespace Example
             });
         }
 
-        static StudioEventEmitter Emitter(string name, GameObject parent, string tag = null)
+        static StudioEventEmitter DxcEmitter(string name, GameObject parent, string tag = null)
         {
             return Go(name, parent, tag: tag).Add<StudioEventEmitter>();
         }
 
-        static TileBase Tile(string name, GameObject prefab)
+        static TileBase DxcTile(string name, GameObject prefab)
         {
             return Asset<TileBase>(name, t => t.gameObject = prefab);
         }
 
-        static GameObject Thing(string name)
+        static GameObject DxcThing<T>(string name, System.Action<T> set = null) where T : Component
         {
             var go = Prefab(Go(name));
             go.Add<SpriteRenderer>(s => s.sprite = Sprite(name));
-            return go;
-        }
-
-        static GameObject Thing<T>(string name, System.Action<T> set = null) where T : Component
-        {
-            var go = Thing(name);
             go.Add(set);
             return go;
         }
 
-        static GameObject Monster<T>(string name, string title, int hp, int attack, int gold, System.Action<T> set = null) where T : EnemyBase
+        static GameObject DxcMonster<T>(string name, string title, int hp, int attack, int gold, System.Action<T> set = null) where T : EnemyBase
         {
-            return Thing<T>(name, e =>
+            return DxcThing<T>(name, e =>
             {
                 e.monsterName = title;
                 e.maxHp = e.currentHp = hp;
@@ -219,7 +213,7 @@ namespace Example
         }
 
         /// <summary>A floor N with its monster, item and wall tilemaps; rows run down to y -1, x from -4.</summary>
-        static GameObject Floor(GameObject grid, int n, Dictionary<char, (int layer, TileBase tile)> kinds, params string[] rows)
+        static GameObject DxcFloor(GameObject grid, int n, Dictionary<char, (int layer, TileBase tile)> kinds, params string[] rows)
         {
             var floor = Go("floor" + n, grid);
             var maps = new Tilemap[3];

@@ -1,7 +1,6 @@
 using System.Linq;
 using DXC;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.Play;
 
@@ -98,7 +97,8 @@ namespace Game.Tests
         [Fact]
         public void FightWithACardWinsGoldAndClearsTheTile()
         {
-            var output = Run("dxc", Steps("RLLL") + "click card0\nwait 0.5\nshow\nclick btn_Attack\nwait 2.1\nshow\nclick btn_Attack\nwait 2\nshow\nwait 1.5");
+            var output = Run("dxc", Steps("RLLL") + "click card0\nwait 0.5\nshow\nclick btn_Attack\nwait 2.1\nshow\nclick btn_Attack\nwait 2\nshow\nwait 1.5\nshow\n" + Steps("UL") + "show");
+            var shows = output.Split("[scene dxc]");
             Assert.Contains("enemyName (0, 0) \"史莱姆\"", output);
             Assert.Contains("card0 (-300, -240) image=card [on]", output);
             Assert.Contains("playerAttackText (0, 0) \"6\"", output);
@@ -109,8 +109,11 @@ namespace Game.Tests
             Assert.Contains("playerWin (0, 0) image=playerWin", output);
             Assert.Contains("\"获得 10金币\"", output);
             Assert.Equal("10", Text("goldText"));
-            Assert.False(Find("fightPanel").activeSelf);
-            Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "slime(Clone)");
+            Assert.DoesNotContain("fightPanel", shows[4]);
+            Assert.DoesNotContain("slime(Clone)", shows[4]);
+            Assert.Contains("enemyFighter (200, 0) image=skeleton", shows[5]);
+            Assert.Contains("card0 (-300, -300)", shows[5]);
+            Assert.DoesNotContain("playerWin", shows[5]);
         }
 
         [Fact]
