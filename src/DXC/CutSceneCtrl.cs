@@ -31,8 +31,8 @@ public class CutSceneCtrl : MonoBehaviour
         PlayerPrefs.SetFloat ("dxcEmo", bossIndex);
         yield return new WaitForSeconds(1.5f);
         
-        ageGo.SetActive(true);
         ageGo.GetComponentInChildren<Text>().text = BuildAgeString(bossIndex);
+        ageGo.SetActive(true);
         yield return new WaitForSeconds(2f);
         // Boss indices start at 1, so boss 1 uses list slot 0.
         cutSceneGoList[bossIndex-1].SetActive(true);

@@ -43,11 +43,11 @@ namespace DXC
                 // The name is copied into a local so each button's closure keeps its own sword.
                 var tmpItemName = tmpWeaponData.itemName;
                 var str = tmpItemName + " 耐久:" + tmpWeaponData.currentEndurance + "/" + tmpWeaponData.maxEndurance;
-                tmpObj.SetActive(true);
                 tmpObj.GetComponentInChildren<Text>().text = str;
                 // Old listeners are cleared first so a click repairs only the sword shown now.
                 tmpObj.GetComponent<Button>().onClick.RemoveAllListeners();
                 tmpObj.GetComponent<Button>().onClick.AddListener(() => { RepairSword(tmpItemName); });
+                tmpObj.SetActive(true);
             }
         }
 

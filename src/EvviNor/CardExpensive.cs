@@ -99,8 +99,8 @@ namespace EvviNor
             {
                 var tmpCard = cardList[i];
                 var tmpI = i;
-                butotnList[tmpI].gameObject.SetActive(true);
                 BuildSingle(tmpCard, tmpI);
+                butotnList[tmpI].gameObject.SetActive(true);
             }
             
         }

@@ -146,9 +146,9 @@ public class WorkController : MonoBehaviour
         PixelCrushers.DialogueSystem.DialogueManager.StartConversation("CK_nvzhu_talk");
     }
     void StartFlow2(){
-        flow2_talkGo.SetActive(true);
         tmpButtonGo = flow2_talkGo.GetComponentInChildren<Button>().gameObject;
         tmpButtonGo.SetActive(false);
+        flow2_talkGo.SetActive(true);
         PixelCrushers.DialogueSystem.DialogueManager.StartConversation("CK_leave");
     }
 

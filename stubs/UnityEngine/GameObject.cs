@@ -78,7 +78,8 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        /// <summary>The object itself is always searched; its children only when active.</summary>
+        /// <summary>The object itself is always searched, then each child that is not switched off
+        /// itself, depth first.</summary>
         public T GetComponentInChildren<T>()
         {
             var own = GetComponent<T>();
@@ -86,7 +87,7 @@ namespace UnityEngine
             for (int i = 0; i < tr.childCount; i++)
             {
                 var child = tr.GetChild(i).gameObject;
-                var found = child.activeInHierarchy ? child.GetComponentInChildren<T>() : default(T);
+                var found = child.self ? child.GetComponentInChildren<T>() : default(T);
                 if (found != null) return found;
             }
             return default(T);
