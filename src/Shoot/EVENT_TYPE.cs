@@ -14,13 +14,13 @@ namespace Shoot
         SHADOW_DEAD,                // none
         SHADOW_ALL_DEAD,            // none
         ENEMY_DAMAGED,              // never posted
-        ENEMY_KILLED,               // none
-        BATTLE_SUCCESS,             // none
+        ENEMY_KILLED,               // never posted
+        BATTLE_SUCCESS,             // never posted
         BATTLE_FAIL,                // none
         BATTLE_WIN,                 // PassLevelConfig
         ENERGY_REFRESH,             // none
-        BOSS_DEAD,                  // never posted
-        ENEMY_DEAD,                 // never posted
+        BOSS_DEAD,                  // none
+        ENEMY_DEAD,                 // none
         NEW_LEVEL_ENTER,            // none
         FINISH_LOAD_NEXT_LEVEL      // PassLevelConfig
     }

@@ -129,7 +129,7 @@ namespace Shoot
                 {
                     if (!isShadow)
                     {
-                        EventManager.Instance.PostNotification(isBoss ? EVENT_TYPE.BATTLE_SUCCESS : EVENT_TYPE.ENEMY_KILLED, this);
+                        EventManager.Instance.PostNotification(isBoss ? EVENT_TYPE.BOSS_DEAD : EVENT_TYPE.ENEMY_DEAD, this);
                     }
                     else
                     {
@@ -222,7 +222,7 @@ namespace Shoot
                     {
                         // Random.Range with int bounds leaves out the upper bound: indices 3 to 5
                         // here, 0 to 2 for the last wave. They are marked as shadows, so they do
-                        // not post ENEMY_KILLED.
+                        // not post ENEMY_DEAD.
                         GameObject obj = Instantiate(EnemyGenerator.Instance.enemies[Random.Range(3, 6)], callPointParent,false) as GameObject;
                         obj.GetComponent<EnemyManager>().isShadow = true;
                         obj.transform.position = callPoints[i].position;
