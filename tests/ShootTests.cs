@@ -1,0 +1,302 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Shoot;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Game.Tests.Play;
+
+namespace Game.Tests
+{
+    public class ShootTests
+    {
+        readonly StringBuilder log = new StringBuilder();
+
+        void Start(string scene, string commands = "")
+        {
+            log.Append(Run(scene, commands));
+        }
+
+        void Do(string commands)
+        {
+            var old = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try { foreach (var line in commands.Split('\n')) Example.Commands.Execute(line); }
+            finally { Console.SetOut(old); }
+            log.Append(output);
+        }
+
+        static EnemyManager[] Alive(Func<EnemyManager, bool> which = null)
+        {
+            return Host.SceneObjects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<EnemyManager>())
+                .Where(e => e != null && e.hp > 0 && !e.isBullet && (which == null || which(e))).ToArray();
+        }
+
+        void Mouse(Component target, string then = "")
+        {
+            var p = target.transform.position;
+            Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\n{2}", p.x, p.y, then));
+        }
+
+        /// <summary>Holds the mouse on the lowest living enemy (of those chosen) until done, re-aiming
+        /// every 0.12 s; then releases. The dead are removed as their death clip's event would.</summary>
+        void Aim(Func<bool> done, Func<EnemyManager, bool> which = null, float seconds = 30)
+        {
+            for (float t = 0; t < seconds && !done(); t += 0.12f)
+            {
+                foreach (var dead in Host.FindAll<EnemyManager>().Where(e => e.hp <= 0 && !e.isBullet))
+                    dead.GetComponent<Destroyer>().DestroyMyself();
+                var e = Alive(which).OrderBy(m => m.transform.position.y).FirstOrDefault();
+                if (e == null) Do("release\nwait 0.1");
+                else Mouse(e, "wait 0.1");
+            }
+            Do("release");
+        }
+
+        void Wait(Func<bool> done, float seconds = 40)
+        {
+            for (float t = 0; t < seconds && !done(); t += 0.02f) Do("wait 0.02");
+        }
+
+        static LevelController Levels { get { return Find("LevelController").GetComponent<LevelController>(); } }
+
+        static PlayerManager Player { get { return PlayerManager.Instance; } }
+
+        /// <summary>Plays stage 1-1: ends its dialogue, shoots both enemies, waits for the win panel.</summary>
+        void WinFirstStage()
+        {
+            Start("shoot", "end");
+            Aim(() => Levels.hasDeadEnemy >= 2);
+            Do("wait 2.1");
+        }
+
+        /// <summary>Stage 1-1 until its first enemy reaches the player (the second comes at least 0.6 s later).</summary>
+        EnemyManager FirstContact(Action<EnemyManager> before = null)
+        {
+            Start("shoot", "end");
+            Wait(() => Alive().Any());
+            var first = Alive()[0];
+            before?.Invoke(first);
+            Wait(() => Player.playerHp < 5);
+            return first;
+        }
+
+        void Skip(int stages)
+        {
+            for (int i = 0; i < stages; i++) Do("call LevelController LevelController.LoadNextLevel");
+        }
+
+        [Fact]
+        public void H1_HoldingTheMouseFiresSpendsEnergyLocksAndReloads()
+        {
+            Start("shoot", "mouse 0 2\nwait 1");
+            Assert.InRange(Player.energy[0], 4, 6);
+            Assert.Contains(Host.SceneObjects(), o => o.name == "bullet0(Clone)");
+            Do("wait 1.2");
+            Assert.Contains("能量耗尽", log.ToString());
+            Assert.False(Player.bulletEnabled[0]);
+            Assert.Equal(0.5f, Find("energy_Normal").GetComponent<CanvasGroup>().alpha);
+            Do("release\nwait 1.4");
+            Assert.False(Player.bulletEnabled[0]);
+            Assert.InRange(Find("energy_Normal").GetComponent<Slider>().value, 8, 10);
+            Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "bullet0(Clone)");
+            Do("wait 0.5");
+            Assert.True(Player.bulletEnabled[0]);
+            Assert.Equal(1f, Find("energy_Normal").GetComponent<CanvasGroup>().alpha);
+        }
+
+        [Fact]
+        public void H2_WeaponButtonsSwitchAndThroughAndAoeBulletsWork()
+        {
+            Start("shoot", "click btn_AOE");
+            Assert.False(Find("btn_AOE").GetComponent<Button>().interactable);
+            Assert.True(Find("btn_Normal").GetComponent<Button>().interactable);
+            Assert.Equal("bg3", Find("bg").GetComponent<Image>().sprite.name);
+            Assert.Equal(1f, Find("Player").GetComponent<Animator>().parameters["weapon"]);
+            Assert.False(Find("btn_Through").activeSelf);
+            Do("end");
+            Wait(() => Alive().Any());
+            Mouse(Alive()[0], "release");
+            Wait(() => Host.SceneObjects().Any(o => o.name == "explosion1(Clone)"), 1);
+            Do("wait 0.02");
+            var explosion = Find("explosion1(Clone)");
+            Assert.Equal(1.4f, explosion.GetComponent<ExplosionManager>().radius, 3);
+            Assert.Equal(1.4f, explosion.transform.localScale.x, 3);
+            Assert.NotEqual(Vector3.zero, (Vector3)(Vector2)Find("Main Camera").transform.position);
+
+            WinFirstStage();
+            Do("click btn_Upgrade\nclick up21\nclick btn_CloseUpgrade\nclick btn_NextLevel\nwait 0.1\nclick btn_Through");
+            Assert.Equal("bg2", Find("bg").GetComponent<Image>().sprite.name);
+            Wait(() => Alive().Any());
+            var enemy = Alive()[0];
+            float hp = enemy.hp;
+            Mouse(enemy, "release");
+            Wait(() => enemy.hp < hp, 1);
+            Do("wait 0.12");
+            Assert.Equal(hp - 2, enemy.hp);
+            Assert.Contains(Host.SceneObjects(), o => o.name == "mathBoom(Clone)");
+            Assert.Contains(Host.SceneObjects(), o => o.name == "bullet1(Clone)" && o.transform.position.y > enemy.transform.position.y + 0.6f);
+        }
+
+        [Fact]
+        public void H3_EnemiesMoveAreHitHurtThePlayerAndShoot()
+        {
+            float y = 0;
+            var enemy = FirstContact(e =>
+            {
+                y = e.transform.position.y;
+                Do("wait 1");
+                Assert.Equal(y - 0.5f, e.transform.position.y, 1);
+                Assert.False(e.hpSlider.activeSelf);
+                Mouse(e, "release\nwait 0.6");
+                Assert.Equal(2, e.hp);
+                Assert.True(e.hpSlider.activeSelf);
+                Assert.Equal(2f / 3, e.hpSlider.transform.localScale.x, 3);
+            });
+            Assert.Equal(0, Player.shield, 2);
+            Assert.Equal(3, Player.playerHp);
+            Assert.Equal(0, enemy.hp);
+            Do("wait 0.4");
+            Assert.Equal(0.084f, Player.shield, 2);
+
+            Start("shoot");
+            Skip(1);
+            Do("wait 4");
+            Assert.Contains(Host.SceneObjects(), o => o.name == "enemyBullet(Clone)" && o.transform.parent.name == "gun");
+        }
+
+        [Fact]
+        public void H4_StagesStartWithTheirDialogueAndAreWonByKills()
+        {
+            Start("shoot", "wait 2");
+            Assert.Equal("1-1", Text("mission"));
+            Assert.Contains("[dialogue] shoot_11", log.ToString());
+            Assert.Empty(Alive());
+            WinFirstStage();
+            Assert.Equal("3", Text("money"));
+            Assert.True(Find("winPanel").activeSelf);
+            Assert.Equal(1f, PlayerPrefs.GetFloat("shootEmo"));
+            Do("click btn_NextLevel");
+            Assert.Equal("1-2", Text("mission"));
+            Assert.False(Find("winPanel").activeSelf);
+
+            FirstContact();
+            Skip(3);
+            Assert.Equal("2-1", Text("mission"));
+            Assert.Equal(5, Player.playerHp);
+            Do("end\nwait 0.1");
+            Assert.Equal(2f, PlayerPrefs.GetFloat("shootEmo"));
+        }
+
+        [Fact]
+        public void H5_Boss23SplitsIntoShadowsAndBoss33SummonsWaves()
+        {
+            Start("shoot");
+            Skip(5);
+            Wait(() => Alive(e => e.isBoss).Any());
+            var boss = Alive(e => e.isBoss)[0];
+            Aim(() => !boss.gameObject.activeSelf, e => e == boss);
+            Assert.Equal(3, boss.hp);
+            Assert.Equal(2, Alive(e => e.isShadow).Length);
+            Aim(() => boss.gameObject.activeSelf, e => e.isShadow);
+            Assert.Equal(0, boss.transform.position.x);
+            Assert.Equal(0.4f, boss.moveSpeed, 3);
+
+            Start("shoot");
+            Skip(8);
+            Wait(() => Alive(e => e.isBoss).Any());
+            var boss3 = Alive(e => e.isBoss)[0];
+            Wait(() => boss3.transform.position.y <= 1.3f);
+            Do("wait 1");
+            Assert.Equal(1.3f, boss3.transform.position.y, 1);
+            Aim(() => boss3.hp <= 4, e => e == boss3);
+            Do("wait 0.2");
+            Assert.Equal(10, boss3.callPointParent.childCount);
+            Assert.Equal(0.1f, boss3.moveSpeed);
+        }
+
+        [Fact]
+        public void H6_FailureSendsTheGirlOffAndReloadGoesHome()
+        {
+            Start("home", "call SceneManager.LoadScene shoot\nwait 0.1\nend");
+            Wait(() => Find("failedPopup").activeSelf);
+            Assert.Equal(5, Player.playerHp);
+            Assert.True(Find("GIRL").GetComponent<GIRL>().run);
+            Assert.False(Find("targetArea").activeSelf);
+            Do("wait 3");
+            Assert.False(Find("winPanel").activeSelf);
+            Do("click btn_Reload\nwait 0.1\nshow");
+            Assert.Contains("[scene home]", log.ToString());
+            Assert.True(Find("soundBtn").activeSelf);
+            Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "Player");
+        }
+
+        [Fact]
+        public void H6_Stage33EndsSadOnAWinAndHappyOnALoss()
+        {
+            Start("shoot");
+            Skip(8);
+            Aim(() => log.ToString().Contains("study_sadEnd"), e => !e.isShadow);
+            Assert.Equal(4f, PlayerPrefs.GetFloat("shootEmo"));
+            Do("end\nwait 0.6");
+            Assert.Equal(1, PlayerPrefs.GetInt("hasFinishStudy"));
+            Assert.Contains("[playmaker] broadcast global/fadeWhite/forever", log.ToString());
+            Assert.Equal("home", Host.ActiveSceneName);
+
+            Start("shoot");
+            Skip(8);
+            Wait(() => Alive(e => e.isBoss).Any());
+            Aim(() => Alive(e => e.isBoss)[0].hp < 10, e => e.isBoss);
+            Wait(() => log.ToString().Contains("study_happyEnd"));
+            Assert.Equal(5f, PlayerPrefs.GetFloat("shootEmo"));
+            Assert.False(Find("GIRL").GetComponent<GIRL>().run);
+            Do("end\nwait 0.6");
+            Assert.Equal(1, PlayerPrefs.GetInt("hasFinishStudy"));
+            Assert.Equal("home", Host.ActiveSceneName);
+        }
+
+        [Fact]
+        public void H7_UpgradesRaiseLevelsAndStatsUntilMoneyRunsOut()
+        {
+            WinFirstStage();
+            Do("click btn_Upgrade");
+            Assert.Equal("Lv.1", Text("lv1"));
+            Assert.Equal("-1", Text("cost22"));
+            Assert.Equal("1/3", Find("up11").GetComponentInChildren<Text>().text);
+            Assert.Equal("尚未解锁", Find("up22").GetComponentInChildren<Text>().text);
+            Assert.False(Find("up22").GetComponent<Button>().interactable);
+            Do("click up11\nclick up11");
+            Assert.Equal("已经满级", Find("up11").GetComponentInChildren<Text>().text);
+            Assert.False(Find("up11").GetComponent<Button>().interactable);
+            Assert.Equal(3, Player.attack[0]);
+            Assert.Equal(0.1f, Player.shootRate[0], 3);
+            Do("click up31");
+            Assert.Equal("0", Text("money"));
+            Assert.Equal(7, Player.maxHp);
+            Assert.Equal(2, Player.bulletLevel[2]);
+            Do("click up32");
+            Assert.Equal("钱不够！", Find("up32").GetComponentInChildren<Text>().text);
+            Assert.False(Find("up32").GetComponent<Button>().interactable);
+            Assert.Equal(3, Player.maxShield);
+        }
+
+        [Fact]
+        public void H8_TabsGeneratorSpawnsAndDestroyer()
+        {
+            Start("shoot", "click tab2");
+            Assert.True(Find("tab2").GetComponent<Image>().enabled);
+            Assert.False(Find("tab1").GetComponent<Image>().enabled);
+            Assert.True(Find("page2").activeSelf);
+            Assert.False(Find("page3").activeSelf);
+            Skip(1);
+            Do("wait 2.5");
+            Assert.Equal(0, Find("EnemyGenerator").GetComponent<EnemyGenerator>().counts1[1]);
+            Do("call enemy1(Clone) Destroyer.DestroyMyself");
+            Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "enemy1(Clone)");
+        }
+    }
+}
