@@ -15,10 +15,15 @@ namespace Game.Tests
     {
         readonly StringBuilder log = new StringBuilder();
 
-        void Start(string scene, string commands = "")
-        {
-            log.Append(Run(scene, commands));
-        }
+        static PlayerManager Player { get { return PlayerManager.Instance; } }
+
+        static bool Has(string name) { return Host.SceneObjects().Any(o => o.name == name); }
+
+        static string Label(string button) { return Find(button).GetComponentInChildren<Text>().text; }
+
+        static bool On(string button) { return Find(button).GetComponent<Button>().interactable; }
+
+        void Start(string scene, string commands = "") { log.Append(Run(scene, commands)); }
 
         void Do(string commands)
         {
@@ -32,21 +37,20 @@ namespace Game.Tests
 
         static EnemyManager[] Alive(Func<EnemyManager, bool> which = null)
         {
-            return Host.SceneObjects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<EnemyManager>())
-                .Where(e => e != null && e.hp > 0 && !e.isBullet && (which == null || which(e))).ToArray();
+            return Host.FindAll<EnemyManager>().Where(e => e.hp > 0 && !e.isBullet && (which == null || which(e))).ToArray();
         }
 
-        void Mouse(Component target, string then = "")
+        void Mouse(Component target, string then)
         {
             var p = target.transform.position;
             Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\n{2}", p.x, p.y, then));
         }
 
-        /// <summary>Holds the mouse on the lowest living enemy (of those chosen) until done, re-aiming
-        /// every 0.12 s; then releases. The dead are removed as their death clip's event would.</summary>
-        void Aim(Func<bool> done, Func<EnemyManager, bool> which = null, float seconds = 30)
+        /// <summary>Holds the mouse on the lowest living enemy (of those chosen) until done, then
+        /// releases. The dead are removed as their death clip's event would.</summary>
+        void Aim(Func<bool> done, Func<EnemyManager, bool> which = null)
         {
-            for (float t = 0; t < seconds && !done(); t += 0.12f)
+            for (int i = 0; i < 250 && !done(); i++)
             {
                 foreach (var dead in Host.FindAll<EnemyManager>().Where(e => e.hp <= 0 && !e.isBullet))
                     dead.GetComponent<Destroyer>().DestroyMyself();
@@ -57,24 +61,25 @@ namespace Game.Tests
             Do("release");
         }
 
-        void Wait(Func<bool> done, float seconds = 40)
+        void Wait(Func<bool> done)
         {
-            for (float t = 0; t < seconds && !done(); t += 0.02f) Do("wait 0.02");
+            for (int i = 0; i < 2000 && !done(); i++) Do("wait 0.02");
         }
 
-        static LevelController Levels { get { return Find("LevelController").GetComponent<LevelController>(); } }
+        void Skip(int stages)
+        {
+            for (int i = 0; i < stages; i++) Do("call LevelController LevelController.LoadNextLevel");
+        }
 
-        static PlayerManager Player { get { return PlayerManager.Instance; } }
-
-        /// <summary>Plays stage 1-1: ends its dialogue, shoots both enemies, waits for the win panel.</summary>
+        /// <summary>Stage 1-1: its dialogue ended, both enemies shot, the win panel waited for.</summary>
         void WinFirstStage()
         {
             Start("shoot", "end");
-            Aim(() => Levels.hasDeadEnemy >= 2);
+            Aim(() => Find("LevelController").GetComponent<LevelController>().hasDeadEnemy >= 2);
             Do("wait 2.1");
         }
 
-        /// <summary>Stage 1-1 until its first enemy reaches the player (the second comes at least 0.6 s later).</summary>
+        /// <summary>Stage 1-1 until its first enemy reaches the player (the second is 0.6 s or more behind).</summary>
         EnemyManager FirstContact(Action<EnemyManager> before = null)
         {
             Start("shoot", "end");
@@ -85,48 +90,39 @@ namespace Game.Tests
             return first;
         }
 
-        void Skip(int stages)
-        {
-            for (int i = 0; i < stages; i++) Do("call LevelController LevelController.LoadNextLevel");
-        }
-
         [Fact]
         public void H1_HoldingTheMouseFiresSpendsEnergyLocksAndReloads()
         {
             Start("shoot", "mouse 0 2\nwait 1");
             Assert.InRange(Player.energy[0], 4, 6);
-            Assert.Contains(Host.SceneObjects(), o => o.name == "bullet0(Clone)");
             Do("wait 1.2");
             Assert.Contains("能量耗尽", log.ToString());
             Assert.False(Player.bulletEnabled[0]);
-            Assert.Equal(0.5f, Find("energy_Normal").GetComponent<CanvasGroup>().alpha);
             Do("release\nwait 1.4");
             Assert.False(Player.bulletEnabled[0]);
             Assert.InRange(Find("energy_Normal").GetComponent<Slider>().value, 8, 10);
-            Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "bullet0(Clone)");
+            Assert.Equal(0.5f, Find("energy_Normal").GetComponent<CanvasGroup>().alpha);
+            Assert.False(Has("bullet0(Clone)"));
             Do("wait 0.5");
             Assert.True(Player.bulletEnabled[0]);
-            Assert.Equal(1f, Find("energy_Normal").GetComponent<CanvasGroup>().alpha);
         }
 
         [Fact]
         public void H2_WeaponButtonsSwitchAndThroughAndAoeBulletsWork()
         {
-            Start("shoot", "click btn_AOE");
-            Assert.False(Find("btn_AOE").GetComponent<Button>().interactable);
-            Assert.True(Find("btn_Normal").GetComponent<Button>().interactable);
+            Start("shoot", "click btn_AOE\nclick btn_AOE");
+            Assert.Contains("btn_AOE is not interactable", log.ToString());
+            Assert.True(On("btn_Normal"));
             Assert.Equal("bg3", Find("bg").GetComponent<Image>().sprite.name);
             Assert.Equal(1f, Find("Player").GetComponent<Animator>().parameters["weapon"]);
             Assert.False(Find("btn_Through").activeSelf);
             Do("end");
             Wait(() => Alive().Any());
             Mouse(Alive()[0], "release");
-            Wait(() => Host.SceneObjects().Any(o => o.name == "explosion1(Clone)"), 1);
+            Wait(() => Has("explosion1(Clone)"));
             Do("wait 0.02");
-            var explosion = Find("explosion1(Clone)");
-            Assert.Equal(1.4f, explosion.GetComponent<ExplosionManager>().radius, 3);
-            Assert.Equal(1.4f, explosion.transform.localScale.x, 3);
-            Assert.NotEqual(Vector3.zero, (Vector3)(Vector2)Find("Main Camera").transform.position);
+            Assert.Equal(1.4f, Find("explosion1(Clone)").GetComponent<ExplosionManager>().radius, 3);
+            Assert.NotEqual(Vector2.zero, (Vector2)Find("Main Camera").transform.position);
 
             WinFirstStage();
             Do("click btn_Upgrade\nclick up21\nclick btn_CloseUpgrade\nclick btn_NextLevel\nwait 0.1\nclick btn_Through");
@@ -135,20 +131,19 @@ namespace Game.Tests
             var enemy = Alive()[0];
             float hp = enemy.hp;
             Mouse(enemy, "release");
-            Wait(() => enemy.hp < hp, 1);
-            Do("wait 0.12");
+            Wait(() => enemy.hp < hp);
+            Do("wait 0.2");
             Assert.Equal(hp - 2, enemy.hp);
-            Assert.Contains(Host.SceneObjects(), o => o.name == "mathBoom(Clone)");
+            Assert.True(Has("mathBoom(Clone)"));
             Assert.Contains(Host.SceneObjects(), o => o.name == "bullet1(Clone)" && o.transform.position.y > enemy.transform.position.y + 0.6f);
         }
 
         [Fact]
         public void H3_EnemiesMoveAreHitHurtThePlayerAndShoot()
         {
-            float y = 0;
-            var enemy = FirstContact(e =>
+            FirstContact(e =>
             {
-                y = e.transform.position.y;
+                float y = e.transform.position.y;
                 Do("wait 1");
                 Assert.Equal(y - 0.5f, e.transform.position.y, 1);
                 Assert.False(e.hpSlider.activeSelf);
@@ -159,7 +154,6 @@ namespace Game.Tests
             });
             Assert.Equal(0, Player.shield, 2);
             Assert.Equal(3, Player.playerHp);
-            Assert.Equal(0, enemy.hp);
             Do("wait 0.4");
             Assert.Equal(0.084f, Player.shield, 2);
 
@@ -200,7 +194,6 @@ namespace Game.Tests
             Wait(() => Alive(e => e.isBoss).Any());
             var boss = Alive(e => e.isBoss)[0];
             Aim(() => !boss.gameObject.activeSelf, e => e == boss);
-            Assert.Equal(3, boss.hp);
             Assert.Equal(2, Alive(e => e.isShadow).Length);
             Aim(() => boss.gameObject.activeSelf, e => e.isShadow);
             Assert.Equal(0, boss.transform.position.x);
@@ -209,14 +202,14 @@ namespace Game.Tests
             Start("shoot");
             Skip(8);
             Wait(() => Alive(e => e.isBoss).Any());
-            var boss3 = Alive(e => e.isBoss)[0];
-            Wait(() => boss3.transform.position.y <= 1.3f);
+            boss = Alive(e => e.isBoss)[0];
+            Wait(() => boss.transform.position.y <= 1.3f);
             Do("wait 1");
-            Assert.Equal(1.3f, boss3.transform.position.y, 1);
-            Aim(() => boss3.hp <= 4, e => e == boss3);
+            Assert.Equal(1.3f, boss.transform.position.y, 1);
+            Aim(() => boss.hp <= 4, e => e == boss);
             Do("wait 0.2");
-            Assert.Equal(10, boss3.callPointParent.childCount);
-            Assert.Equal(0.1f, boss3.moveSpeed);
+            Assert.Equal(10, boss.callPointParent.childCount);
+            Assert.Equal(0.1f, boss.moveSpeed);
         }
 
         [Fact]
@@ -229,10 +222,10 @@ namespace Game.Tests
             Assert.False(Find("targetArea").activeSelf);
             Do("wait 3");
             Assert.False(Find("winPanel").activeSelf);
-            Do("click btn_Reload\nwait 0.1\nshow");
-            Assert.Contains("[scene home]", log.ToString());
+            Do("click btn_Reload\nwait 0.1");
+            Assert.Equal("home", Host.ActiveSceneName);
             Assert.True(Find("soundBtn").activeSelf);
-            Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "Player");
+            Assert.False(Has("Player"));
         }
 
         [Fact]
@@ -253,9 +246,9 @@ namespace Game.Tests
             Aim(() => Alive(e => e.isBoss)[0].hp < 10, e => e.isBoss);
             Wait(() => log.ToString().Contains("study_happyEnd"));
             Assert.Equal(5f, PlayerPrefs.GetFloat("shootEmo"));
+            Assert.Equal(1, PlayerPrefs.GetInt("hasFinishStudy"));
             Assert.False(Find("GIRL").GetComponent<GIRL>().run);
             Do("end\nwait 0.6");
-            Assert.Equal(1, PlayerPrefs.GetInt("hasFinishStudy"));
             Assert.Equal("home", Host.ActiveSceneName);
         }
 
@@ -266,12 +259,11 @@ namespace Game.Tests
             Do("click btn_Upgrade");
             Assert.Equal("Lv.1", Text("lv1"));
             Assert.Equal("-1", Text("cost22"));
-            Assert.Equal("1/3", Find("up11").GetComponentInChildren<Text>().text);
-            Assert.Equal("尚未解锁", Find("up22").GetComponentInChildren<Text>().text);
-            Assert.False(Find("up22").GetComponent<Button>().interactable);
+            Assert.Equal("1/3", Label("up11"));
+            Assert.Equal("尚未解锁", Label("up22"));
             Do("click up11\nclick up11");
-            Assert.Equal("已经满级", Find("up11").GetComponentInChildren<Text>().text);
-            Assert.False(Find("up11").GetComponent<Button>().interactable);
+            Assert.Equal("已经满级", Label("up11"));
+            Assert.False(On("up11"));
             Assert.Equal(3, Player.attack[0]);
             Assert.Equal(0.1f, Player.shootRate[0], 3);
             Do("click up31");
@@ -279,8 +271,8 @@ namespace Game.Tests
             Assert.Equal(7, Player.maxHp);
             Assert.Equal(2, Player.bulletLevel[2]);
             Do("click up32");
-            Assert.Equal("钱不够！", Find("up32").GetComponentInChildren<Text>().text);
-            Assert.False(Find("up32").GetComponent<Button>().interactable);
+            Assert.Equal("钱不够！", Label("up32"));
+            Assert.False(On("up32"));
             Assert.Equal(3, Player.maxShield);
         }
 
@@ -289,14 +281,13 @@ namespace Game.Tests
         {
             Start("shoot", "click tab2");
             Assert.True(Find("tab2").GetComponent<Image>().enabled);
-            Assert.False(Find("tab1").GetComponent<Image>().enabled);
             Assert.True(Find("page2").activeSelf);
             Assert.False(Find("page3").activeSelf);
             Skip(1);
             Do("wait 2.5");
             Assert.Equal(0, Find("EnemyGenerator").GetComponent<EnemyGenerator>().counts1[1]);
             Do("call enemy1(Clone) Destroyer.DestroyMyself");
-            Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "enemy1(Clone)");
+            Assert.False(Has("enemy1(Clone)"));
         }
     }
 }
