@@ -14,8 +14,6 @@ namespace Shoot
         SHADOW_DEAD,                // none
         SHADOW_ALL_DEAD,            // none
         ENEMY_DAMAGED,              // never posted
-        ENEMY_KILLED,               // never posted
-        BATTLE_SUCCESS,             // never posted
         BATTLE_FAIL,                // none
         BATTLE_WIN,                 // PassLevelConfig
         ENERGY_REFRESH,             // none
