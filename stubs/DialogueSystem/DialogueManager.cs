@@ -87,11 +87,6 @@ namespace PixelCrushers.DialogueSystem
             get { return lastConversationID; }
         }
 
-        public static bool IsConversationActive
-        {
-            get { return open != null; }
-        }
-
         public static void StartConversation(string title)
         {
             var manager = Instance;

@@ -10,17 +10,6 @@ namespace FMODUnity
         bool playing;
         readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
 
-        /// <summary>The parameters set so far, by name.</summary>
-        public IReadOnlyDictionary<string, float> Parameters
-        {
-            get { return parameters; }
-        }
-
-        public bool IsPlaying()
-        {
-            return playing;
-        }
-
         public void Play()
         {
             if (playing)

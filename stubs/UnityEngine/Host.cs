@@ -411,7 +411,7 @@ namespace UnityEngine
 
         /// <summary>Calls a message on a script; an exception is printed and the loop goes on. A Start
         /// that returns an IEnumerator runs as a coroutine.</summary>
-        public static object Call(object target, string name, params object[] args)
+        internal static object Call(object target, string name, params object[] args)
         {
             var m = FindMessage(target.GetType(), name, args.Length);
             if (m == null) return null;
@@ -591,7 +591,7 @@ namespace UnityEngine
         internal static Touch? touch;
 
         /// <summary>Screen point of a world point through the main camera (the same point without one).</summary>
-        public static Vector3 ScreenPoint(Vector3 world)
+        static Vector3 ScreenPoint(Vector3 world)
         {
             var cam = Camera.main;
             return cam == null ? world : cam.WorldToScreenPoint(world);

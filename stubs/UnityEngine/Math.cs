@@ -47,8 +47,6 @@ namespace UnityEngine
         public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-
         public static float SqrMagnitude(Vector3 v)
         {
             return v.x * v.x + v.y * v.y + v.z * v.z;

@@ -77,7 +77,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -251,7 +250,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
@@ -269,7 +267,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { name = Host.activeScene, buildIndex = Host.SceneIndex(Host.activeScene) };
+            return new Scene { name = Host.activeScene };
         }
     }
 }
