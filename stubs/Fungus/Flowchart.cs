@@ -11,16 +11,6 @@ namespace Fungus
 
         readonly HashSet<string> missingReported = new HashSet<string>();
 
-        /// <summary>The blocks of this flowchart: the Block components on its object.</summary>
-        List<Block> GetBlocks()
-        {
-            var blocks = new List<Block>();
-            foreach (var b in gameObject.GetComponents<Block>())
-                if (b != null)
-                    blocks.Add(b);
-            return blocks;
-        }
-
         public Variable GetVariable(string key)
         {
             foreach (var v in variables)
@@ -60,7 +50,7 @@ namespace Fungus
         /// <summary>Runs the block with that name from its first command; false if there is none or it is already running.</summary>
         public bool ExecuteBlock(string blockName)
         {
-            foreach (var b in GetBlocks())
+            foreach (var b in GetComponents<Block>())
                 if (b.blockName == blockName)
                     return ExecuteBlock(b);
             Host.Log("[fungus] block " + blockName + " not found in " + name);
@@ -98,7 +88,7 @@ namespace Fungus
 
         void RunListeners(string messageName)
         {
-            foreach (var b in GetBlocks())
+            foreach (var b in GetComponents<Block>())
                 if (b.enabled && !string.IsNullOrEmpty(b.message) && b.message == messageName)
                     ExecuteBlock(b);
         }
