@@ -12,10 +12,6 @@ namespace PixelCrushers.DialogueSystem
         /// <summary>The actor first, then the other participants; each gets OnConversationEnd.</summary>
         public List<GameObject> participants = new List<GameObject>();
 
-        public Conversation()
-        {
-        }
-
         public Conversation(int id, string title, params GameObject[] participants)
         {
             this.id = id;

@@ -78,15 +78,8 @@ namespace Fungus
     [System.AttributeUsage(System.AttributeTargets.Class)]
     public class CommandInfoAttribute : System.Attribute
     {
-        public string Category { get; }
-        public string CommandName { get; }
-        public string HelpText { get; }
-
         public CommandInfoAttribute(string category, string commandName, string helpText)
         {
-            Category = category;
-            CommandName = commandName;
-            HelpText = helpText;
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for Odin Inspector (Sirenix.OdinInspector, Sirenix.Serialization): the Odin-serialized base classes, plain Unity ones here, and the OdinSerialize attribute.
+// Stand-in for Odin Inspector (Sirenix.OdinInspector, Sirenix.Serialization): the Odin-serialized base classes, plain Unity ones here, and the Sirenix.Serialization namespace.
 using UnityEngine;
 
 namespace Sirenix.OdinInspector
@@ -14,8 +14,8 @@ namespace Sirenix.OdinInspector
 
 namespace Sirenix.Serialization
 {
-    [System.AttributeUsage(System.AttributeTargets.Field | System.AttributeTargets.Property)]
-    public sealed class OdinSerializeAttribute : System.Attribute
+    /// <summary>Nothing here is called; the scripts import the namespace.</summary>
+    internal static class Namespace
     {
     }
 }

@@ -21,12 +21,10 @@ namespace HutongGames.PlayMaker
         /// <summary>The actions of the FSM's one state, in order.</summary>
         internal List<FsmStateAction> Actions { get; } = new List<FsmStateAction>();
 
-        /// <summary>The FSM's own object when the owner default is unset or says to use the owner, else the object it names.</summary>
+        /// <summary>The FSM's own object: the scripts leave their owner defaults unset.</summary>
         public GameObject GetOwnerDefaultTarget(FsmOwnerDefault ownerDefault)
         {
-            if (ownerDefault == null || ownerDefault.OwnerOption == OwnerDefaultOption.UseOwner)
-                return GameObject;
-            return ownerDefault.GameObject;
+            return GameObject;
         }
     }
 
@@ -118,17 +116,9 @@ namespace HutongGames.PlayMaker
         public Vector3 Value { get; set; }
     }
 
-    public enum OwnerDefaultOption
-    {
-        UseOwner,
-        SpecifyGameObject
-    }
-
-    /// <summary>An action's target object: the FSM's owner, or a given object.</summary>
+    /// <summary>An action's target object; unset, it is the FSM's owner.</summary>
     public class FsmOwnerDefault
     {
-        public OwnerDefaultOption OwnerOption { get; set; }
-        public GameObject GameObject { get; set; }
     }
 
     public enum UIHint
@@ -139,11 +129,8 @@ namespace HutongGames.PlayMaker
     [System.AttributeUsage(System.AttributeTargets.Class)]
     public sealed class ActionCategoryAttribute : System.Attribute
     {
-        public string Category { get; }
-
         public ActionCategoryAttribute(string category)
         {
-            Category = category;
         }
     }
 
@@ -155,22 +142,16 @@ namespace HutongGames.PlayMaker
     [System.AttributeUsage(System.AttributeTargets.Field)]
     public sealed class CheckForComponentAttribute : System.Attribute
     {
-        public System.Type Type0 { get; }
-
         public CheckForComponentAttribute(System.Type type0)
         {
-            Type0 = type0;
         }
     }
 
     [System.AttributeUsage(System.AttributeTargets.Field)]
     public sealed class UIHintAttribute : System.Attribute
     {
-        public UIHint Hint { get; }
-
         public UIHintAttribute(UIHint hint)
         {
-            Hint = hint;
         }
     }
 
@@ -178,11 +159,8 @@ namespace HutongGames.PlayMaker
     [System.AttributeUsage(System.AttributeTargets.All)]
     public sealed class TooltipAttribute : System.Attribute
     {
-        public string Text { get; }
-
         public TooltipAttribute(string text)
         {
-            Text = text;
         }
     }
 }

@@ -56,13 +56,12 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public Vector3 shapeScale = Vector3.one;
-        public bool isPlaying = true;
 
         public ShapeModule shape { get { return new ShapeModule(this); } }
 
+        /// <summary>Stops emitting: there are no particles here, so nothing changes.</summary>
         public void Stop()
         {
-            isPlaying = false;
         }
 
         /// <summary>A view on the system's shape settings: writes go to the system.</summary>

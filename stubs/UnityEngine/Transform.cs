@@ -13,14 +13,10 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent
-        {
-            get { return parentTr; }
-            set { SetParent(value, true); }
-        }
+        public Transform parent { get { return parentTr; } }
 
         public Vector3 position
         {

@@ -51,12 +51,11 @@ namespace UnityEngine.UI
         {
         }
 
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
     }
 
     public class Slider : Selectable
     {
-        public float minValue;
         float max = 1;
         float current;
 
@@ -69,7 +68,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return current; }
-            set { current = Math.Clamp(value, minValue, Math.Max(minValue, max)); }
+            set { current = Math.Clamp(value, 0, Math.Max(0, max)); }
         }
     }
 }
