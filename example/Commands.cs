@@ -65,7 +65,8 @@ namespace Example
             switch (command)
             {
                 case "click":
-                    Host.Enqueue(() => Click(args[0]));
+                    var button = Find(args[0]).GetComponent<Button>() ?? throw new ArgumentException(args[0] + " has no button");
+                    Host.Enqueue(() => Click(button));
                     Host.Frame();
                     break;
                 case "mouse":
@@ -145,12 +146,11 @@ namespace Example
                 ?? throw new ArgumentException("no active object " + name);
         }
 
-        static void Click(string name)
+        static void Click(Button button)
         {
-            var button = Find(name).GetComponent<Button>() ?? throw new ArgumentException(name + " has no button");
             if (!button.interactable || !button.enabled)
             {
-                Host.Log("[host] " + name + " is not interactable");
+                Host.Log("[host] " + button.name + " is not interactable");
                 return;
             }
             button.onClick.Invoke();
@@ -240,7 +240,8 @@ namespace Example
         }
 
         /// <summary>Prints each active object, indented under its parent, with its position and what
-        /// its texts, images, buttons, sliders and sprites hold.</summary>
+        /// its texts, images, buttons, sliders and sprites hold; its scale, alphas, line points,
+        /// particle shape, dragging and animator where they differ from the default.</summary>
         static void Show()
         {
             Host.Log("[scene " + Host.ActiveSceneName + "]");
@@ -252,13 +253,23 @@ namespace Example
         {
             var line = new StringBuilder(new string(' ', depth * 2) + go.name);
             var p = go.transform.position;
-            line.Append(string.Format(CultureInfo.InvariantCulture, " ({0:0.##}, {1:0.##})", p.x, p.y));
+            line.Append(Point(p));
+            var s = go.transform.localScale;
+            if (s.x != 1 || s.y != 1 || s.z != 1) line.Append(" scale=" + Point(s).Trim());
             foreach (var c in go.GetComponents<Component>())
             {
-                if (c is Text text) line.Append(" \"" + text.text + "\"");
-                else if (c is Image image) line.Append(" image=" + (image.sprite == null ? "-" : image.sprite.name) + (image.enabled ? "" : " (hidden)"));
+                if (c is Text text) line.Append(" \"" + text.text + "\"" + Alpha(text.color.a));
+                else if (c is Image image) line.Append(" image=" + (image.sprite == null ? "-" : image.sprite.name) + Alpha(image.color.a) + (image.enabled ? "" : " (hidden)"));
                 else if (c is SpriteRenderer sr) line.Append(" sprite=" + (sr.sprite == null ? "-" : sr.sprite.name) + (sr.enabled ? "" : " (hidden)") + (sr.flipX ? " (flipped)" : ""));
                 else if (c is Slider slider) line.Append(string.Format(CultureInfo.InvariantCulture, " slider={0:0.##}/{1:0.##}", slider.value, slider.maxValue));
+                else if (c is CanvasGroup group) line.Append(Alpha(group.alpha));
+                else if (c is LineRenderer lr && lr.positions.Any(q => q.x != 0 || q.y != 0 || q.z != 0)) line.Append(" line=" + string.Join("-", lr.positions.Select(q => Point(q).Trim())));
+                else if (c is ParticleSystem ps && (ps.shapeScale.x != 1 || ps.shapeScale.y != 1 || ps.shapeScale.z != 1))
+                    line.Append(string.Format(CultureInfo.InvariantCulture, " shape=({0:0.##}, {1:0.##}, {2:0.##})", ps.shapeScale.x, ps.shapeScale.y, ps.shapeScale.z));
+                else if (c is Fungus.Draggable2D drag && !drag.DragEnabled) line.Append(" (drag off)");
+                else if (c is Animator animator && (animator.runtimeAnimatorController != null || animator.parameters.Count > 0))
+                    line.Append(" anim=" + (animator.runtimeAnimatorController == null ? "-" : animator.runtimeAnimatorController.name)
+                        + (animator.parameters.Count == 0 ? "" : " (" + string.Join(", ", animator.parameters.Select(a => a.Value as string == "trigger" ? a.Key : a.Key + "=" + Host.Format(a.Value))) + ")"));
                 if (c is Button button) line.Append(button.interactable ? " [on]" : " [off]");
             }
             Host.Log(line.ToString());
@@ -267,6 +278,16 @@ namespace Example
                 var child = go.transform.GetChild(i).gameObject;
                 if (child.activeSelf) Show(child, depth + 1);
             }
+        }
+
+        static string Point(Vector3 p)
+        {
+            return string.Format(CultureInfo.InvariantCulture, " ({0:0.##}, {1:0.##})", p.x, p.y);
+        }
+
+        static string Alpha(float a)
+        {
+            return a < 1 ? string.Format(CultureInfo.InvariantCulture, " alpha={0:0.##}", a) : "";
         }
     }
 }

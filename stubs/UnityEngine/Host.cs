@@ -647,12 +647,13 @@ namespace UnityEngine
 
         // ---- the frame ----
 
-        /// <summary>One frame: input, FixedUpdate, trigger contacts, Update, coroutines, tweens,
+        /// <summary>One frame: new scripts' Start, input, FixedUpdate, trigger contacts, Update, coroutines, tweens,
         /// OnMouseUp, OnBecameInvisible, end-of-frame coroutines and destroys, then a requested scene.</summary>
         public static void Frame()
         {
             time += frameTime;
             frameCount++;
+            RunStarts();
             var actions = inputs.ToList();
             inputs.Clear();
             foreach (var a in actions)
