@@ -132,6 +132,7 @@ namespace Example
                 ['S'] = (0, DxcTile("slime", DxcMonster<EnemyBase>("slime", "史莱姆", 8, 2, 10))),
                 ['K'] = (0, DxcTile("skeleton", DxcMonster<EnemyBase>("skeleton", "骷髅王", 30, 6, 20))),
                 ['X'] = (0, DxcTile("boss", DxcMonster<EnemyBoss>("boss", "恶龙", 3, 1, 10, b => b.bossIndex = 1))),
+                ['Y'] = (0, DxcTile("lastBoss", DxcMonster<EnemyBoss>("lastBoss", "魔王", 6, 2, 10, b => b.bossIndex = 8))),
                 ['1'] = (1, DxcTile("sword1", DxcThing<ItemSword>("普通的剑", s => s.swordName = "普通的剑"))),
                 ['F'] = (1, DxcTile("sword2", DxcThing<ItemSword>("炎之剑", s => s.swordName = "炎之剑"))),
                 ['E'] = (1, DxcTile("sword3", DxcThing<ItemSword>("耐久剑", s => s.swordName = "耐久剑"))),
@@ -148,7 +149,7 @@ namespace Example
             var floors = new List<GameObject>
             {
                 DxcFloor(grid, 1, kinds, "..K.DTBR.", "..S..1HC.", "..U.#GF.E"),
-                DxcFloor(grid, 2, kinds, "......X..", ".....#d.."),
+                DxcFloor(grid, 2, kinds, "......X..", ".....#d.Y"),
             };
 
             var tm = Go("TileManager").Add<TileManager>(t =>
