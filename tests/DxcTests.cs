@@ -153,7 +153,10 @@ namespace Game.Tests
             Assert.Equal(0, PlayerPrefs.GetFloat("dxcEmo"));
             Assert.False(Find("cutScene1").activeSelf);
 
-            Run("dxc", "call CutScene CutSceneCtrl.StartCutScene 8\nwait 3.6\nend\nwait 0.6");
+            output = Run("dxc", Steps("LDLRR") + "click btn_Attack\nwait 2.1\nclick btn_Attack\nwait 5.6\nshow\nend\nwait 0.6");
+            Assert.Contains("  cutScene8 (0, 0) image=cutScene8\n", output);
+            Assert.Contains("[dialogue] age26\n", output);
+            Assert.DoesNotContain("[exception]", output);
             Assert.Equal(1, PlayerPrefs.GetInt("DXC_hasFinished"));
             Assert.Equal("home", Host.ActiveSceneName);
         }
