@@ -82,11 +82,16 @@ namespace Game.Tests
         [Fact]
         public void KeptObjectsSurviveAndLaterCopiesAreDestroyed()
         {
-            Run("home");
-            var config = Find("Config");
-            Example.Commands.Execute("call SceneManager.LoadScene home\nwait 0.1");
-            Assert.True(config != null);
-            Assert.Single(Host.SceneObjects(), o => o.name == "Config");
+            Run("dig_floor", "call SceneManager.LoadScene home\nwait 0.1");
+            var config = Find("Config").GetComponent<Config>();
+            var hub = Find("EventManager").GetComponent<Dig.EventManager>();
+            Example.Commands.Execute("call SceneManager.LoadScene dig_map");
+            Example.Commands.Execute("wait 0.1");
+            Assert.Same(hub, Assert.Single(Host.FindAll<Dig.EventManager>()));
+            Example.Commands.Execute("call SceneManager.LoadScene home");
+            Example.Commands.Execute("wait 0.1");
+            Assert.Same(config, Assert.Single(Host.FindAll<Config>()));
+            Assert.Equal(2, Host.FindAll<DontDestroy>().Count);
         }
     }
 }
