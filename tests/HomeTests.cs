@@ -41,10 +41,8 @@ namespace Game.Tests
             Assert.True(Find("soundBtn").activeSelf);
             Assert.Contains("[scene home]", output);
 
-            Run("start");
-            var kept = new GameObject("cut scene") { tag = "DXC_CutScene" };
-            Example.Commands.Execute("call SceneManager.LoadScene 0");
-            Assert.True(kept == null);
+            Run("shoot", "call WinPanelController WinPanelController.ClickUpgradeBtn\ncall SceneManager.LoadScene 0\nwait 0.1");
+            Assert.DoesNotContain(Host.SceneObjects(), o => o.tag == "player_instance" || o.tag == "Canvas_Update");
         }
 
         [Fact]
