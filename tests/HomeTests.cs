@@ -28,9 +28,10 @@ namespace Game.Tests
             Assert.Contains("    badge5 (0, 0) image=badge5\n", output);
             Assert.Equal(1, PlayerPrefs.GetInt("hasFinishDigFloor"));
 
-            Run("home", "call SendSignal SendSignal.DigSeeYouNextWeek\nwait 0.6");
+            output = Run("DigFloorEnd", "call SendSignal SendSignal.DigSeeYouNextWeek\nwait 0.6");
+            Assert.Contains("[playmaker] broadcast global/fadeWhite", output);
             Assert.Equal(0, PlayerPrefs.GetInt("hasFinishDigFloor"));
-            Assert.True(Find("badge1") != null);
+            Assert.Equal("home", Host.ActiveSceneName);
         }
 
         [Fact]
