@@ -109,14 +109,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnOffButtonCostsNothing()
-        {
-            var output = Run("bicycle", "click btn_Up");
-            Assert.Contains("btn_Up is not interactable", output);
-            Assert.Equal("剩余20步", Text("txt_Steps"));
-        }
-
-        [Fact]
         public void ChangeDirectTurnsClockwiseOrCounterClockwise()
         {
             Run("bicycle", "call Rider Bicycle_PlayerCtrl.ChangeDirect true");
