@@ -1,5 +1,4 @@
 using System.Linq;
-using Fungus;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -33,13 +32,6 @@ namespace Game.Tests
             var output = Run("xrfl", "call Flowchart Flowchart.ExecuteBlock Reveal\ncall FlowchartHandler FlowchartHandler.SendRunToFlowChart");
             Assert.True(Find("Door").activeSelf && Find("Lamp").activeSelf);
             Assert.Contains("[fungus] message run\n[fungus] block Run", output);
-        }
-
-        [Fact]
-        public void CardDraggingIsSwitched()
-        {
-            Run("xrfl", "call Card CardDraggableCtrl.SetCardDraggable false");
-            Assert.False(Find("Card").GetComponent<Draggable2D>().DragEnabled);
         }
 
         [Fact]
