@@ -28,9 +28,10 @@ namespace Game.Tests
             Assert.Contains("    badge5 (0, 0) image=badge5\n", output);
             Assert.Equal(1, PlayerPrefs.GetInt("hasFinishDigFloor"));
 
-            Run("home", "call SendSignal SendSignal.DigSeeYouNextWeek\nwait 0.6");
+            output = Run("DigFloorEnd", "call SendSignal SendSignal.DigSeeYouNextWeek\nwait 0.6");
+            Assert.Contains("[playmaker] broadcast global/fadeWhite", output);
             Assert.Equal(0, PlayerPrefs.GetInt("hasFinishDigFloor"));
-            Assert.True(Find("badge1") != null);
+            Assert.Equal("home", Host.ActiveSceneName);
         }
 
         [Fact]
@@ -41,10 +42,8 @@ namespace Game.Tests
             Assert.True(Find("soundBtn").activeSelf);
             Assert.Contains("[scene home]", output);
 
-            Run("start");
-            var kept = new GameObject("cut scene") { tag = "DXC_CutScene" };
-            Example.Commands.Execute("call SceneManager.LoadScene 0");
-            Assert.True(kept == null);
+            Run("shoot", "call WinPanelController WinPanelController.ClickUpgradeBtn\ncall SceneManager.LoadScene 0\nwait 0.1");
+            Assert.DoesNotContain(Host.SceneObjects(), o => o.tag == "player_instance" || o.tag == "Canvas_Update");
         }
 
         [Fact]
@@ -82,11 +81,16 @@ namespace Game.Tests
         [Fact]
         public void KeptObjectsSurviveAndLaterCopiesAreDestroyed()
         {
-            Run("home");
-            var config = Find("Config");
-            Example.Commands.Execute("call SceneManager.LoadScene home\nwait 0.1");
-            Assert.True(config != null);
-            Assert.Single(Host.SceneObjects(), o => o.name == "Config");
+            Run("dig_floor", "call SceneManager.LoadScene home\nwait 0.1");
+            var config = Find("Config").GetComponent<Config>();
+            var hub = Find("EventManager").GetComponent<Dig.EventManager>();
+            Example.Commands.Execute("call SceneManager.LoadScene dig_map");
+            Example.Commands.Execute("wait 0.1");
+            Assert.Same(hub, Assert.Single(Host.FindAll<Dig.EventManager>()));
+            Example.Commands.Execute("call SceneManager.LoadScene home");
+            Example.Commands.Execute("wait 0.1");
+            Assert.Same(config, Assert.Single(Host.FindAll<Config>()));
+            Assert.Equal(2, Host.FindAll<DontDestroy>().Count);
         }
     }
 }
