@@ -552,7 +552,7 @@ namespace UnityEngine
         {
             return Topmost(components.OfType<BoxCollider>().Where(c => c.enabled && Live(c)).Where(c =>
             {
-                var centre = c.transform.position + c.center;
+                var centre = c.transform.position;
                 return Math.Abs(p.x - centre.x) * 2 <= c.size.x && Math.Abs(p.y - centre.y) * 2 <= c.size.y;
             }));
         }

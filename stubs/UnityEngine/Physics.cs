@@ -34,8 +34,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 p)
         {
-            var origin = ScreenToWorldPoint(new Vector3(p.x, p.y, 0));
-            return new Ray(origin, new Vector3(0, 0, 1));
+            return new Ray { origin = ScreenToWorldPoint(new Vector3(p.x, p.y, 0)) };
         }
 
         internal bool Sees(Vector3 p)
@@ -48,13 +47,7 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
+        public Vector3 origin;
     }
 
     public class Collider : Component
@@ -62,32 +55,30 @@ namespace UnityEngine
         public bool enabled = true;
     }
 
-    /// <summary>A 3D box around the object's position (size, center).</summary>
+    /// <summary>A 3D box around the object's position (size).</summary>
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
-        public Vector3 center;
     }
 
     public class Collider2D : Behaviour
     {
         public Vector2 size = new Vector2(1, 1);
-        public Vector2 offset;
 
         internal bool Overlaps(Collider2D o)
         {
-            Vector3 a = transform.position + (Vector3)offset, b = o.transform.position + (Vector3)o.offset;
+            Vector3 a = transform.position, b = o.transform.position;
             return System.Math.Abs(a.x - b.x) * 2 < size.x + o.size.x && System.Math.Abs(a.y - b.y) * 2 < size.y + o.size.y;
         }
 
         internal bool Contains(Vector3 p)
         {
-            var c = transform.position + (Vector3)offset;
+            var c = transform.position;
             return System.Math.Abs(p.x - c.x) * 2 <= size.x && System.Math.Abs(p.y - c.y) * 2 <= size.y;
         }
     }
 
-    /// <summary>A 2D box around the object's position (size, offset).</summary>
+    /// <summary>A 2D box around the object's position (size).</summary>
     public class BoxCollider2D : Collider2D
     {
     }
