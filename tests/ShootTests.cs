@@ -139,6 +139,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void H2_AnAoeExplosionReachesFartherAtLevel2()
+        {
+            Start("shoot", "end\nclick btn_AOE");
+            Wait(() => Alive().Length == 2);
+            var (a, b) = (Alive()[0], Alive()[1]);
+            a.transform.position = new Vector3(0, 2);
+            b.transform.position = new Vector3(1.7f, 2);
+            Player.bulletLevel[2] = 2;
+            Mouse(a, "release\nwait 0.7");
+            // Level 1 reaches 1.55 to the side (box 1.5 x 1.4, plus half the enemy's), level 2 1.85.
+            Assert.Equal(0, b.hp);
+        }
+
+        [Fact]
         public void H3_EnemiesMoveAreHitHurtThePlayerAndShoot()
         {
             FirstContact(e =>

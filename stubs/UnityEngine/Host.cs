@@ -550,11 +550,7 @@ namespace UnityEngine
 
         internal static IEnumerable<Collider> FindColliders3D(Vector3 p)
         {
-            return Topmost(components.OfType<BoxCollider>().Where(c => c.enabled && Live(c)).Where(c =>
-            {
-                var centre = c.transform.position;
-                return Math.Abs(p.x - centre.x) * 2 <= c.size.x && Math.Abs(p.y - centre.y) * 2 <= c.size.y;
-            }));
+            return Topmost(components.OfType<BoxCollider>().Where(c => c.enabled && Live(c) && Physics.Contains(c.transform, c.size, p)));
         }
 
         static IEnumerable<T> Topmost<T>(IEnumerable<T> found) where T : Component

@@ -1,5 +1,6 @@
-// Stand-in for Unity's cameras and physics: an orthographic Camera, box colliders (2D and 3D) whose
-// overlaps the host turns into trigger messages, and point raycasts under the pointer.
+// Stand-in for Unity's cameras and physics: an orthographic Camera, box colliders (2D and 3D) sized
+// by their object's scale, whose overlaps the host turns into trigger messages, and point raycasts
+// under the pointer.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -55,7 +56,7 @@ namespace UnityEngine
         public bool enabled = true;
     }
 
-    /// <summary>A 3D box around the object's position (size).</summary>
+    /// <summary>A 3D box around the object's position (size, grown by the object's scale).</summary>
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
@@ -68,17 +69,17 @@ namespace UnityEngine
         internal bool Overlaps(Collider2D o)
         {
             Vector3 a = transform.position, b = o.transform.position;
-            return System.Math.Abs(a.x - b.x) * 2 < size.x + o.size.x && System.Math.Abs(a.y - b.y) * 2 < size.y + o.size.y;
+            Vector2 s = Physics.Scaled(transform, size), t = Physics.Scaled(o.transform, o.size);
+            return System.Math.Abs(a.x - b.x) * 2 < s.x + t.x && System.Math.Abs(a.y - b.y) * 2 < s.y + t.y;
         }
 
         internal bool Contains(Vector3 p)
         {
-            var c = transform.position;
-            return System.Math.Abs(p.x - c.x) * 2 <= size.x && System.Math.Abs(p.y - c.y) * 2 <= size.y;
+            return Physics.Contains(transform, size, p);
         }
     }
 
-    /// <summary>A 2D box around the object's position (size).</summary>
+    /// <summary>A 2D box around the object's position (size, grown by the object's scale).</summary>
     public class BoxCollider2D : Collider2D
     {
     }
@@ -100,6 +101,21 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray)
         {
             return Host.FindColliders3D(ray.origin).Select(c => new RaycastHit { collider = c }).ToArray();
+        }
+
+        /// <summary>A box's size grown by the scale of its object and of the object's parents, as in Unity.</summary>
+        internal static Vector2 Scaled(Transform t, Vector2 size)
+        {
+            for (; t != null; t = t.parent) size = new Vector2(size.x * System.Math.Abs(t.localScale.x), size.y * System.Math.Abs(t.localScale.y));
+            return size;
+        }
+
+        /// <summary>Whether a point's x, y is in the box of that size (scaled) around the object.</summary>
+        internal static bool Contains(Transform t, Vector2 size, Vector3 p)
+        {
+            Vector3 c = t.position;
+            size = Scaled(t, size);
+            return System.Math.Abs(p.x - c.x) * 2 <= size.x && System.Math.Abs(p.y - c.y) * 2 <= size.y;
         }
     }
 
