@@ -90,7 +90,7 @@ namespace Example
                 p.bullet0 = Sprites("bullet0a", "bullet0b");
                 p.bullet1 = Sprites("bullet1a");
                 p.bullet2 = Sprites("bullet2a");
-                p.mathBoom = Prefab(Go("mathBoom").Add<Destroyer>().gameObject);
+                p.mathBoom = Prefab(Clip(Go("mathBoom"), ""));
                 p.explosionLvl1 = new Object[] { Explosion(1) };
                 p.explosionLvl2 = new Object[] { Explosion(2) };
                 p.explosionLvl3 = new Object[] { Explosion(3) };
@@ -249,8 +249,17 @@ namespace Example
             var go = Go("explosion" + level, tag: "Shoot_Explosion");
             go.Box(1.5f, 1.5f);
             go.Add<ExplosionManager>();
+            return Prefab(Clip(go, ""));
+        }
+
+        /// <summary>Gives an object a Destroyer and an Animator whose clip, started by the trigger (""
+        /// for the clip it starts with), ends with the event DestroyMyself after 0.5 s.</summary>
+        static GameObject Clip(GameObject go, string trigger)
+        {
             go.Add<Destroyer>();
-            return Prefab(go);
+            var controller = new RuntimeAnimatorController { name = go.name, events = { (trigger, "DestroyMyself", 0.5f) } };
+            go.Add<Animator>(a => a.runtimeAnimatorController = controller);
+            return go;
         }
 
         /// <summary>An enemy prefab (also a boss, a shadow or an enemy bullet): its HP bar, animator,
@@ -259,8 +268,7 @@ namespace Example
         {
             var go = Go(name, tag: "Shoot_Enemy");
             go.Box();
-            go.Add<Animator>();
-            go.Add<Destroyer>();
+            Clip(go, "dead");
             go.Add<EnemyManager>(e =>
             {
                 e.hp = hp;

@@ -47,13 +47,11 @@ namespace Game.Tests
         }
 
         /// <summary>Holds the mouse on the lowest living enemy (of those chosen) until done, then
-        /// releases. The dead are removed as their death clip's event would.</summary>
+        /// releases.</summary>
         void Aim(Func<bool> done, Func<EnemyManager, bool> which = null)
         {
             for (int i = 0; i < 250 && !done(); i++)
             {
-                foreach (var dead in Host.FindAll<EnemyManager>().Where(e => e.hp <= 0 && !e.isBullet))
-                    dead.GetComponent<Destroyer>().DestroyMyself();
                 var e = Alive(which).OrderBy(m => m.transform.position.y).FirstOrDefault();
                 if (e == null) Do("release\nwait 0.1");
                 else Mouse(e, "wait 0.1");
@@ -131,10 +129,10 @@ namespace Game.Tests
             var enemy = Alive()[0];
             float hp = enemy.hp;
             Mouse(enemy, "release");
+            Assert.True(Has("mathBoom(Clone)"));
             Wait(() => enemy.hp < hp);
             Do("wait 0.2");
             Assert.Equal(hp - 2, enemy.hp);
-            Assert.True(Has("mathBoom(Clone)"));
             Assert.Contains(Host.SceneObjects(), o => o.name == "bullet1(Clone)" && o.transform.position.y > enemy.transform.position.y + 0.6f);
         }
 
@@ -291,7 +289,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void H8_TabsGeneratorSpawnsAndDestroyer()
+        public void H8_TabsAndTheGeneratorsOwnSpawns()
         {
             Start("shoot", "click tab2");
             Assert.True(Find("tab2").GetComponent<Image>().enabled);
@@ -300,8 +298,17 @@ namespace Game.Tests
             Skip(1);
             Do("wait 2.5");
             Assert.Equal(0, Find("EnemyGenerator").GetComponent<EnemyGenerator>().counts1[1]);
-            Do("call enemy1(Clone) Destroyer.DestroyMyself");
-            Assert.False(Has("enemy1(Clone)"));
+        }
+
+        [Fact]
+        public void H8_AKilledEnemyIsDestroyedWhenItsDeathClipEnds()
+        {
+            Start("shoot", "end");
+            Wait(() => Alive().Any());
+            var enemy = Alive()[0];
+            Aim(() => enemy.hp <= 0, e => e == enemy);
+            Do("wait 0.5");
+            Assert.True(enemy == null);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace UnityEngine
         internal static double time;
         static int frameCount;
 
-        /// <summary>Runs once a frame, after coroutines: the tween libraries step here.</summary>
+        /// <summary>Runs once a frame, after coroutines: the tween libraries and the Animator's events step here.</summary>
         public static event Action TweenStep;
         /// <summary>Runs when everything is reset (between tests): libraries clear their static state.</summary>
         public static event Action Reset;
@@ -208,12 +208,13 @@ namespace UnityEngine
         }
 
         /// <summary>Awake (once) and OnEnable for every script of an object that is now active, and
-        /// of its active children.</summary>
+        /// of its active children; their Animators start their first clip.</summary>
         static void Activate(GameObject go)
         {
             if (go.destroyed || !go.activeInHierarchy) return;
             foreach (var c in go.components.OfType<MonoBehaviour>().ToList())
                 if (!c.destroyed && go.activeInHierarchy) Wake(c);
+            foreach (var a in go.components.OfType<Animator>()) a.Play("");
             foreach (var child in go.tr.children.ToList()) Activate(child.go);
         }
 
