@@ -199,6 +199,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void H4_AStageWonWhileItsBossIsQueuedLeavesTheNextOneSpawning()
+        {
+            Start("shoot");
+            Skip(2);
+            var level = Find("LevelController").GetComponent<LevelController>();
+            Wait(() => level.currentBuildEnemyList.Count == 0);
+            Do("call LevelController LevelController.EnemyDead\ncall LevelController LevelController.EnemyDead");
+            Skip(1);
+            Do("end\nwait 3");
+            Assert.Equal("2-1", Text("mission"));
+            Assert.True(level.currentBuildEnemyList.Count < 2);
+        }
+
+        [Fact]
         public void H5_Boss23SplitsIntoShadowsAndBoss33SummonsWaves()
         {
             Start("shoot");

@@ -171,6 +171,7 @@ namespace Shoot
             buildEnemyGap = currentLevelScript.buildEnemyGap;
             enemyCategory = currentLevelScript.enemyIndexList;
             bossIndex = currentLevelScript.bossIndex;
+            isBuildBoss = false;
 
             if (bossIndex == 0)
             {
