@@ -14,10 +14,11 @@ namespace Example
             Go("DeleteDialogueSystem").Add<DeleteDialogueSystem>(d => d.settingBtn = setting.gameObject);
         }
 
-        /// <summary>Scene 13: the badges of the finished chapters, the version, the fades, the music
-        /// and the objects kept across scenes.</summary>
+        /// <summary>Scene 13: the camera, the badges of the finished chapters, the version, the fades,
+        /// the music and the objects kept across scenes.</summary>
         static void Home()
         {
+            Camera();
             var canvas = Go("Canvas");
             var panel = Go("LevelPanel", canvas);
             var badges = new GameObject[6];
