@@ -108,8 +108,8 @@ namespace Game.Tests
         [Fact]
         public void H2_WeaponButtonsSwitchAndThroughAndAoeBulletsWork()
         {
-            Start("shoot", "click btn_AOE\nclick btn_AOE");
-            Assert.Contains("btn_AOE is not interactable", log.ToString());
+            Start("shoot", "click btn_AOE");
+            Assert.False(On("btn_AOE"));
             Assert.True(On("btn_Normal"));
             Assert.Equal("bg3", Find("bg").GetComponent<Image>().sprite.name);
             Assert.Equal(1f, Find("Player").GetComponent<Animator>().parameters["weapon"]);
