@@ -47,13 +47,11 @@ namespace Game.Tests
         }
 
         /// <summary>Holds the mouse on the lowest living enemy (of those chosen) until done, then
-        /// releases. The dead are removed as their death clip's event would.</summary>
+        /// releases.</summary>
         void Aim(Func<bool> done, Func<EnemyManager, bool> which = null)
         {
             for (int i = 0; i < 250 && !done(); i++)
             {
-                foreach (var dead in Host.FindAll<EnemyManager>().Where(e => e.hp <= 0 && !e.isBullet))
-                    dead.GetComponent<Destroyer>().DestroyMyself();
                 var e = Alive(which).OrderBy(m => m.transform.position.y).FirstOrDefault();
                 if (e == null) Do("release\nwait 0.1");
                 else Mouse(e, "wait 0.1");
@@ -110,8 +108,8 @@ namespace Game.Tests
         [Fact]
         public void H2_WeaponButtonsSwitchAndThroughAndAoeBulletsWork()
         {
-            Start("shoot", "click btn_AOE\nclick btn_AOE");
-            Assert.Contains("btn_AOE is not interactable", log.ToString());
+            Start("shoot", "click btn_AOE");
+            Assert.False(On("btn_AOE"));
             Assert.True(On("btn_Normal"));
             Assert.Equal("bg3", Find("bg").GetComponent<Image>().sprite.name);
             Assert.Equal(1f, Find("Player").GetComponent<Animator>().parameters["weapon"]);
@@ -131,11 +129,25 @@ namespace Game.Tests
             var enemy = Alive()[0];
             float hp = enemy.hp;
             Mouse(enemy, "release");
+            Assert.True(Has("mathBoom(Clone)"));
             Wait(() => enemy.hp < hp);
             Do("wait 0.2");
             Assert.Equal(hp - 2, enemy.hp);
-            Assert.True(Has("mathBoom(Clone)"));
             Assert.Contains(Host.SceneObjects(), o => o.name == "bullet1(Clone)" && o.transform.position.y > enemy.transform.position.y + 0.6f);
+        }
+
+        [Fact]
+        public void H2_AnAoeExplosionReachesFartherAtLevel2()
+        {
+            Start("shoot", "end\nclick btn_AOE");
+            Wait(() => Alive().Length == 2);
+            var (a, b) = (Alive()[0], Alive()[1]);
+            a.transform.position = new Vector3(0, 2);
+            b.transform.position = new Vector3(1.7f, 2);
+            Player.bulletLevel[2] = 2;
+            Mouse(a, "release\nwait 0.7");
+            // Level 1 reaches 1.55 to the side (box 1.5 x 1.4, plus half the enemy's), level 2 1.85.
+            Assert.Equal(0, b.hp);
         }
 
         [Fact]
@@ -184,6 +196,20 @@ namespace Game.Tests
             Assert.Equal(5, Player.playerHp);
             Do("end\nwait 0.1");
             Assert.Equal(2f, PlayerPrefs.GetFloat("shootEmo"));
+        }
+
+        [Fact]
+        public void H4_AStageWonWhileItsBossIsQueuedLeavesTheNextOneSpawning()
+        {
+            Start("shoot");
+            Skip(2);
+            var level = Find("LevelController").GetComponent<LevelController>();
+            Wait(() => level.currentBuildEnemyList.Count == 0);
+            Do("call LevelController LevelController.EnemyDead\ncall LevelController LevelController.EnemyDead");
+            Skip(1);
+            Do("end\nwait 3");
+            Assert.Equal("2-1", Text("mission"));
+            Assert.True(level.currentBuildEnemyList.Count < 2);
         }
 
         [Fact]
@@ -277,7 +303,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void H8_TabsGeneratorSpawnsAndDestroyer()
+        public void H8_TabsAndTheGeneratorsOwnSpawns()
         {
             Start("shoot", "click tab2");
             Assert.True(Find("tab2").GetComponent<Image>().enabled);
@@ -286,8 +312,17 @@ namespace Game.Tests
             Skip(1);
             Do("wait 2.5");
             Assert.Equal(0, Find("EnemyGenerator").GetComponent<EnemyGenerator>().counts1[1]);
-            Do("call enemy1(Clone) Destroyer.DestroyMyself");
-            Assert.False(Has("enemy1(Clone)"));
+        }
+
+        [Fact]
+        public void H8_AKilledEnemyIsDestroyedWhenItsDeathClipEnds()
+        {
+            Start("shoot", "end");
+            Wait(() => Alive().Any());
+            var enemy = Alive()[0];
+            Aim(() => enemy.hp <= 0, e => e == enemy);
+            Do("wait 0.5");
+            Assert.True(enemy == null);
         }
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for Unity's cameras and physics: an orthographic Camera, box colliders (2D and 3D) whose
-// overlaps the host turns into trigger messages, and point raycasts under the pointer.
+// Stand-in for Unity's cameras and physics: an orthographic Camera, box colliders (2D and 3D) sized
+// by their object's scale, whose overlaps the host turns into trigger messages, and point raycasts
+// under the pointer.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -34,8 +35,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 p)
         {
-            var origin = ScreenToWorldPoint(new Vector3(p.x, p.y, 0));
-            return new Ray(origin, new Vector3(0, 0, 1));
+            return new Ray { origin = ScreenToWorldPoint(new Vector3(p.x, p.y, 0)) };
         }
 
         internal bool Sees(Vector3 p)
@@ -48,13 +48,7 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
+        public Vector3 origin;
     }
 
     public class Collider : Component
@@ -62,32 +56,30 @@ namespace UnityEngine
         public bool enabled = true;
     }
 
-    /// <summary>A 3D box around the object's position (size, center).</summary>
+    /// <summary>A 3D box around the object's position (size, grown by the object's scale).</summary>
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
-        public Vector3 center;
     }
 
     public class Collider2D : Behaviour
     {
         public Vector2 size = new Vector2(1, 1);
-        public Vector2 offset;
 
         internal bool Overlaps(Collider2D o)
         {
-            Vector3 a = transform.position + (Vector3)offset, b = o.transform.position + (Vector3)o.offset;
-            return System.Math.Abs(a.x - b.x) * 2 < size.x + o.size.x && System.Math.Abs(a.y - b.y) * 2 < size.y + o.size.y;
+            Vector3 a = transform.position, b = o.transform.position;
+            Vector2 s = Physics.Scaled(transform, size), t = Physics.Scaled(o.transform, o.size);
+            return System.Math.Abs(a.x - b.x) * 2 < s.x + t.x && System.Math.Abs(a.y - b.y) * 2 < s.y + t.y;
         }
 
         internal bool Contains(Vector3 p)
         {
-            var c = transform.position + (Vector3)offset;
-            return System.Math.Abs(p.x - c.x) * 2 <= size.x && System.Math.Abs(p.y - c.y) * 2 <= size.y;
+            return Physics.Contains(transform, size, p);
         }
     }
 
-    /// <summary>A 2D box around the object's position (size, offset).</summary>
+    /// <summary>A 2D box around the object's position (size, grown by the object's scale).</summary>
     public class BoxCollider2D : Collider2D
     {
     }
@@ -109,6 +101,21 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray)
         {
             return Host.FindColliders3D(ray.origin).Select(c => new RaycastHit { collider = c }).ToArray();
+        }
+
+        /// <summary>A box's size grown by the scale of its object and of the object's parents, as in Unity.</summary>
+        internal static Vector2 Scaled(Transform t, Vector2 size)
+        {
+            for (; t != null; t = t.parent) size = new Vector2(size.x * System.Math.Abs(t.localScale.x), size.y * System.Math.Abs(t.localScale.y));
+            return size;
+        }
+
+        /// <summary>Whether a point's x, y is in the box of that size (scaled) around the object.</summary>
+        internal static bool Contains(Transform t, Vector2 size, Vector3 p)
+        {
+            Vector3 c = t.position;
+            size = Scaled(t, size);
+            return System.Math.Abs(p.x - c.x) * 2 <= size.x && System.Math.Abs(p.y - c.y) * 2 <= size.y;
         }
     }
 
