@@ -252,10 +252,8 @@ namespace Example
         static void Show(GameObject go, int depth)
         {
             var line = new StringBuilder(new string(' ', depth * 2) + go.name);
-            var p = go.transform.position;
-            line.Append(Point(p));
-            var s = go.transform.localScale;
-            if (s.x != 1 || s.y != 1 || s.z != 1) line.Append(" scale=" + Point(s).Trim());
+            line.Append(" " + Point(go.transform.position));
+            if (go.transform.localScale != Vector3.one) line.Append(" scale=" + Point(go.transform.localScale));
             foreach (var c in go.GetComponents<Component>())
             {
                 if (c is Text text) line.Append(" \"" + text.text + "\"" + Alpha(text.color.a));
@@ -263,8 +261,8 @@ namespace Example
                 else if (c is SpriteRenderer sr) line.Append(" sprite=" + (sr.sprite == null ? "-" : sr.sprite.name) + (sr.enabled ? "" : " (hidden)") + (sr.flipX ? " (flipped)" : ""));
                 else if (c is Slider slider) line.Append(string.Format(CultureInfo.InvariantCulture, " slider={0:0.##}/{1:0.##}", slider.value, slider.maxValue));
                 else if (c is CanvasGroup group) line.Append(Alpha(group.alpha));
-                else if (c is LineRenderer lr && lr.positions.Any(q => q.x != 0 || q.y != 0 || q.z != 0)) line.Append(" line=" + string.Join("-", lr.positions.Select(q => Point(q).Trim())));
-                else if (c is ParticleSystem ps && (ps.shapeScale.x != 1 || ps.shapeScale.y != 1 || ps.shapeScale.z != 1))
+                else if (c is LineRenderer lr && lr.positions.Any(q => q != Vector3.zero)) line.Append(" line=" + string.Join("-", lr.positions.Select(Point)));
+                else if (c is ParticleSystem ps && ps.shapeScale != Vector3.one)
                     line.Append(string.Format(CultureInfo.InvariantCulture, " shape=({0:0.##}, {1:0.##}, {2:0.##})", ps.shapeScale.x, ps.shapeScale.y, ps.shapeScale.z));
                 else if (c is Fungus.Draggable2D drag && !drag.DragEnabled) line.Append(" (drag off)");
                 else if (c is Animator animator && (animator.runtimeAnimatorController != null || animator.parameters.Count > 0))
@@ -282,7 +280,7 @@ namespace Example
 
         static string Point(Vector3 p)
         {
-            return string.Format(CultureInfo.InvariantCulture, " ({0:0.##}, {1:0.##})", p.x, p.y);
+            return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", p.x, p.y);
         }
 
         static string Alpha(float a)

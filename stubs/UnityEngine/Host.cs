@@ -644,8 +644,9 @@ namespace UnityEngine
 
         // ---- the frame ----
 
-        /// <summary>One frame: new scripts' Start, input, FixedUpdate, trigger contacts, Update, coroutines, tweens,
-        /// OnMouseUp, OnBecameInvisible, end-of-frame coroutines and destroys, then a requested scene.</summary>
+        /// <summary>One frame: new scripts' Start, input, FixedUpdate, trigger contacts, Update,
+        /// coroutines, tweens, OnMouseUp, OnBecameInvisible, end-of-frame coroutines and destroys,
+        /// then a requested scene.</summary>
         public static void Frame()
         {
             time += frameTime;
