@@ -45,6 +45,11 @@ namespace Game.Tests
             Assert.Equal("10/10", Text("hpText"));
             Assert.Equal("3", Text("goldText"));
             Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "chest(Clone)" || o.name == "普通的剑(Clone)");
+
+            Run("dxc");
+            Find("chest(Clone)").GetComponent<Chest>().addGold = 7;
+            foreach (var line in Steps("RRR").Split('\n')) Example.Commands.Execute(line);
+            Assert.Equal("7", Text("goldText"));
         }
 
         [Fact]
@@ -133,6 +138,7 @@ namespace Game.Tests
             var output = Run("dxc", Steps("LUL") + "click btn_Attack\nwait 2.1\nclick btn_Attack\nwait 2.1\nshow\nclick btn_Restart\nwait 0.1");
             Assert.Contains("playerHpText (0, 0) \"0/10\"", output);
             Assert.Contains("failPanel (0, 0)", output);
+            Assert.DoesNotContain("btn_Attack", output.Split("[scene dxc]")[1]);
             Assert.Contains("[playmaker] broadcast global/gameOver", output);
             Assert.Equal("10/10", Text("hpText"));
             Assert.Equal(new Vector3(0.5f, 0.5f), Find("Player").transform.position);

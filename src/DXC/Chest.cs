@@ -10,8 +10,7 @@ public class Chest : IItemBase
     
     public override void GetItem(){
         base.GetItem();
-        // Always gives 3 gold; the addGold field is not read here.
-        var passPara = new GetItemPara("gold", 3);
+        var passPara = new GetItemPara("gold", addGold);
         EventManager.Instance.PostNotification(EVENT_TYPE.GET_ITEM, this, passPara);
     }
 }

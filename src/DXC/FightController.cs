@@ -118,6 +118,7 @@ namespace DXC
             leaveBtn.onClick.AddListener(Exit);
             cardController = GetComponentInChildren<CardController>();
             cardController.father = this;
+            failBtn.onClick.AddListener(Restart);
         }
 
         private void OnEnable()
@@ -131,10 +132,6 @@ namespace DXC
             AddAttack = 0;
             attackBtn.gameObject.SetActive(true);
             leaveBtn.gameObject.SetActive(true);
-
-            // This adds another listener on every enable, so after several battles one click runs
-            // Restart more than once.
-            failBtn.onClick.AddListener(Restart);
         }
 
         private void OnDisable()
@@ -211,7 +208,7 @@ namespace DXC
         /// <summary>
         /// One round: the player steps 160 units forward and back in 0.4 s tweens with 0.5 s waits,
         /// then the enemy does the same if it is still alive. The attack button comes back only if
-        /// the enemy survives.
+        /// both survive.
         /// </summary>
         IEnumerator AttackCor()
         {
@@ -247,7 +244,7 @@ namespace DXC
                 enemyGo.transform.DOLocalMoveX(enemyGo.transform.localPosition.x + 160, 0.4f);
                 yield return new WaitForSeconds(0.5f);
                 //玩家开始攻击
-                attackBtn.gameObject.SetActive(true);
+                attackBtn.gameObject.SetActive(playerData.HP > 0);
             }
         }
     }
