@@ -96,6 +96,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TestCardRestSpendsTimeAndRestoresStrength()
+        {
+            Run("study", "click btn_Right");
+            var card = UnityEngine.ScriptableObject.CreateInstance<TestCard>();
+            card.resetSubTime = 1;
+            card.restAddStregth = 2;
+            Data().Strength = 5;
+            Deck().currentCard = card;
+            Then("click btn_Left");
+            Assert.Equal(new[] { "39", "7/10" }, new[] { Text("time"), Text("strength") });
+        }
+
+        [Fact]
         public void NovelChoicesAddTheStackAndTheirFollowUpsAndTheCardLeaves()
         {
             Run("study");

@@ -28,9 +28,9 @@ namespace STUDY {
             Debug.Log("left Button click");
             CheckActive();
 
-            // Here the rest time goes through SubTimeSignal with a negated value, while StudyCard
+            // Here the rest time goes through SubTimeSignal, which negates it, while StudyCard
             // posts the time event directly; both negate resetSubTime.
-            SubTimeSignal(-resetSubTime);
+            SubTimeSignal(resetSubTime);
             OperateStrengthSignal(restAddStregth);
         }
 
