@@ -142,6 +142,8 @@ namespace Game.Tests
             Run("study", "touch 0 0");
             var image = Find("cardImage").transform;
             Assert.Equal(0, image.localPosition.x);
+            Then("wait 0.1");
+            Assert.Equal(0, image.localPosition.x, 3);
             Then("touch 1 0\nwait 0.1\nuntouch\nwait 0.1");
             Assert.Equal(24, image.localPosition.x, 3);
             Then("touch 0 0\ntouch -1 0\nwait 0.1");

@@ -26,7 +26,7 @@ public class SwipeImage : MonoBehaviour {
             {
                 // Only the sign of the offset from the touch start is used, so the speed does not
                 // depend on how far the finger moved; an offset of zero gives 0 and no movement.
-                float sideVal = Mathf.Sign(touch.position.x - initialPosition.x);
+                float sideVal = System.Math.Sign(touch.position.x - initialPosition.x);
                 print(string.Format("@@@@ the value short name is : {0} ", sideVal));
 
                 // A short tween of one frame's length runs every frame while the touch is held, so
