@@ -8,6 +8,7 @@ namespace STUDY
 	public class PlayerUIController : MonoBehaviour, IListener
 	{
 		public GameObject infoPopup;
+		private int infoCount;
 		private void Start ()
 		{
 			EventManager.Instance.AddListener (EVENT_TYPE.SHOW_INFO, this);
@@ -27,19 +28,19 @@ namespace STUDY
 
 		private void ShowInfo (PassString inPass)
 		{
-			// Each message starts its own coroutine, so an earlier one's timer can clear a newer
-			// message before its 2.5 seconds end.
+			// Each message starts its own coroutine; only the newest message's timer clears the text.
 			StartCoroutine (ShowInfoCor (inPass.passStr));
 		}
 
 		private IEnumerator ShowInfoCor (string inStr)
 		{
-
+			int shown = ++infoCount;
 			// Writes to the first Text under infoPopup; the popup object itself is never shown or
 			// hidden here.
 			infoPopup.GetComponentInChildren<Text> ().text = inStr;
 			yield return new WaitForSeconds (2.5f);
-			infoPopup.GetComponentInChildren<Text> ().text = "";
+			if (shown == infoCount)
+				infoPopup.GetComponentInChildren<Text> ().text = "";
 		}
 	}
 }
