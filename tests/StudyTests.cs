@@ -96,6 +96,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TestCardRestSpendsTimeAndRestoresStrength()
+        {
+            Run("study", "click btn_Right");
+            var card = UnityEngine.ScriptableObject.CreateInstance<TestCard>();
+            card.resetSubTime = 1;
+            card.restAddStregth = 2;
+            Data().Strength = 5;
+            Deck().currentCard = card;
+            Then("click btn_Left");
+            Assert.Equal(new[] { "39", "7/10" }, new[] { Text("time"), Text("strength") });
+        }
+
+        [Fact]
         public void NovelChoicesAddTheStackAndTheirFollowUpsAndTheCardLeaves()
         {
             Run("study");
@@ -129,6 +142,8 @@ namespace Game.Tests
             Run("study", "touch 0 0");
             var image = Find("cardImage").transform;
             Assert.Equal(0, image.localPosition.x);
+            Then("wait 0.1");
+            Assert.Equal(0, image.localPosition.x, 3);
             Then("touch 1 0\nwait 0.1\nuntouch\nwait 0.1");
             Assert.Equal(24, image.localPosition.x, 3);
             Then("touch 0 0\ntouch -1 0\nwait 0.1");
