@@ -72,6 +72,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BannerNeverShownBeforeFindsItsTextWhenUsed()
+        {
+            Run("dig_floor");
+            var banner = new GameObject("banner");
+            banner.SetActive(false);
+            banner.AddComponent<Image>();
+            var text = new GameObject("text").AddComponent<Text>();
+            text.transform.SetParent(banner.transform, false);
+            banner.AddComponent<TimeFly>().Use();
+            Assert.Equal("第 1 天 白天", text.text);
+            Assert.True(banner.activeSelf);
+        }
+
+        [Fact]
         public void F2_NightBoardShootingAndRescue()
         {
             Run("dig_floor");

@@ -45,10 +45,11 @@ namespace Dig{
             }else{
                 text+=" 晚上";
             }
-            descText.text = text.ToString();
 
-            // The object must be active before StartCoroutine, which fails on an inactive object.
+            // The object must be active before StartCoroutine, which fails on an inactive object,
+            // and before descText is written, since Awake finds it on the first activation.
             gameObject.SetActive(true);
+            descText.text = text.ToString();
             StartCoroutine(StartCor());
         }
         /// <summary>
