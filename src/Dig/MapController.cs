@@ -96,6 +96,7 @@ namespace Dig {
 
         public void ShowLocDesc () {
             spotDescList.ForEach (x => x.gameObject.SetActive (false));
+            finalTextGo.SetActive (false);
             var currentDic = currentMapSpot.mapData.locNumDic;
             var ks = currentDic.Keys;
 
