@@ -191,7 +191,7 @@ namespace Game.Tests
             Do("click btn_Cook\nclick menu6");
             Assert.True(Find("menu6").activeSelf);
             Assert.StartsWith("海陆大餐\n效果: \n 增加 180食物", Text("operateText"));
-            Assert.EndsWith("小鱼 X1\n大肉 X1\n", Text("operateText"));
+            Assert.EndsWith("大鱼 X1\n大肉 X1\n", Text("operateText"));
 
             Do("click btn_Skill21\nclick btn_CookClose\nclick btn_Cook");
             Assert.False(Find("menu3").activeSelf);

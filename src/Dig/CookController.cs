@@ -58,7 +58,7 @@ namespace Dig {
 				{ meatSmall , 1}
 			};
 			Dictionary<PackageItem , int> bigSea = new Dictionary<PackageItem, int>(){
-				{ fishSmall , 1},
+				{ fishBig , 1},
 				{ meatBig , 1}
 			};
 			foodConsume.Add(smallFish);
