@@ -177,7 +177,7 @@ namespace Example
             {
                 var row = Go("row" + r, up);
                 ui.levelText[r - 1] = Text("lv" + r, row);
-                ui.costInt.Add(new MatrixInt { intArray = new int[3] });
+                ui.costInt.Add(new MatrixInt { intArray = new[] { 1, 1, 2 } });
                 ui.levelValues.Add(new MatrixInt { intArray = new[] { r == 2 ? 0 : 1, 0, 0 } });
                 ui.costText.Add(new MatrixText { textArray = new Text[3] });
                 ui.updateText.Add(new MatrixText { textArray = new Text[3] });

@@ -285,6 +285,7 @@ namespace Game.Tests
             Do("click btn_Upgrade");
             Assert.Equal("Lv.1", Text("lv1"));
             Assert.Equal("-1", Text("cost22"));
+            Assert.Equal("-2", Text("cost13"));
             Assert.Equal("1/3", Label("up11"));
             Assert.Equal("尚未解锁", Label("up22"));
             Do("click up11\nclick up11");
