@@ -279,6 +279,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void H6_LosingStage33WhileEnemiesStillSpawnKeepsTheHappyEndingMood()
+        {
+            Start("shoot");
+            Skip(8);
+            Player.PlayerHp = 0;
+            Do("wait 0.1");
+            Assert.Equal(5f, PlayerPrefs.GetFloat("shootEmo"));
+        }
+
+        [Fact]
         public void H7_UpgradesRaiseLevelsAndStatsUntilMoneyRunsOut()
         {
             WinFirstStage();

@@ -244,6 +244,7 @@ namespace Shoot
                 StartDialogue("study_happyEnd");
                 PlayerPrefs.SetInt("hasFinishStudy", 1);
                 PlayerPrefs.SetFloat("shootEmo", 5);
+                isGeneration = false;
             }
         }
 
