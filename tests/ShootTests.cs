@@ -289,6 +289,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void H6_LoadingShootAgainLeavesOnePlayerAndOneUpgradeCanvas()
+        {
+            const string upgrade = "call WinPanelController WinPanelController.ClickUpgradeBtn";
+            Start("shoot", upgrade + "\ncall SceneManager.LoadScene shoot\nwait 0.1\n" + upgrade);
+            Assert.Single(Host.SceneObjects(), o => o.name == "Player");
+            Assert.Single(Host.SceneObjects(), o => o.name == "UpdateCanvas");
+        }
+
+        [Fact]
         public void H7_UpgradesRaiseLevelsAndStatsUntilMoneyRunsOut()
         {
             WinFirstStage();

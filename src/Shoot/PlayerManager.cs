@@ -86,7 +86,7 @@ namespace Shoot
             }
             else
             {
-                DestroyImmediate(this);
+                DestroyImmediate(gameObject);
             }
 
 

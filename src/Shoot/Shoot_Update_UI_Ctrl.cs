@@ -46,9 +46,7 @@ namespace Shoot
             }
             else
             {
-                // DestroyImmediate(this) removes only this component, not its GameObject, so a
-                // duplicate object stays in the scene without the controller.
-                DestroyImmediate(this);
+                DestroyImmediate(gameObject);
             }
         }
 
