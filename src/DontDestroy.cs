@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DontDestroy : MonoBehaviour {
 
-    DontDestroy instance;
+    static DontDestroy instance;
 
 	/// <summary>
 	/// Keeps this object alive across scene loads.

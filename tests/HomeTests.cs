@@ -83,6 +83,7 @@ namespace Game.Tests
         {
             Run("dig_floor", "call SceneManager.LoadScene home\nwait 0.1");
             var config = Find("Config").GetComponent<Config>();
+            var setting = Find("homeSetting").GetComponent<DontDestroy>();
             var hub = Find("EventManager").GetComponent<Dig.EventManager>();
             Example.Commands.Execute("call SceneManager.LoadScene dig_map");
             Example.Commands.Execute("wait 0.1");
@@ -90,7 +91,7 @@ namespace Game.Tests
             Example.Commands.Execute("call SceneManager.LoadScene home");
             Example.Commands.Execute("wait 0.1");
             Assert.Same(config, Assert.Single(Host.FindAll<Config>()));
-            Assert.Equal(2, Host.FindAll<DontDestroy>().Count);
+            Assert.Same(setting, Assert.Single(Host.FindAll<DontDestroy>()));
         }
     }
 }
