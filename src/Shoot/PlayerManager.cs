@@ -105,6 +105,7 @@ namespace Shoot
                 if (value <= 0)
                 {
                     playerHp = maxHp;
+                    playerHpSlider.value = playerHp;
                     EventManager.Instance.PostNotification(EVENT_TYPE.BATTLE_FAIL, this);
                 }
             }
