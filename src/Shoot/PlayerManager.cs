@@ -221,8 +221,8 @@ namespace Shoot
             MaxHp = maxHp;
             PlayerHp = MaxHp;
 
-            Shield = shield;
             MaxShield = maxShield;
+            Shield = shield;
 
 
             moneyText.text = string.Format("{0}", Money);
