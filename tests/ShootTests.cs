@@ -279,12 +279,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void H6_LosingStage33WhileEnemiesStillSpawnKeepsTheHappyEndingMood()
+        {
+            Start("shoot");
+            Skip(8);
+            Player.PlayerHp = 0;
+            Do("wait 0.1");
+            Assert.Equal(5f, PlayerPrefs.GetFloat("shootEmo"));
+        }
+
+        [Fact]
+        public void H6_LoadingShootAgainLeavesOnePlayerAndOneUpgradeCanvas()
+        {
+            const string upgrade = "call WinPanelController WinPanelController.ClickUpgradeBtn";
+            Start("shoot", upgrade + "\ncall SceneManager.LoadScene shoot\nwait 0.1\n" + upgrade);
+            Assert.Single(Host.SceneObjects(), o => o.name == "Player");
+            Assert.Single(Host.SceneObjects(), o => o.name == "UpdateCanvas");
+        }
+
+        [Fact]
         public void H7_UpgradesRaiseLevelsAndStatsUntilMoneyRunsOut()
         {
             WinFirstStage();
             Do("click btn_Upgrade");
             Assert.Equal("Lv.1", Text("lv1"));
             Assert.Equal("-1", Text("cost22"));
+            Assert.Equal("-2", Text("cost13"));
             Assert.Equal("1/3", Label("up11"));
             Assert.Equal("尚未解锁", Label("up22"));
             Do("click up11\nclick up11");

@@ -86,7 +86,7 @@ namespace Shoot
             }
             else
             {
-                DestroyImmediate(this);
+                DestroyImmediate(gameObject);
             }
 
 
@@ -105,6 +105,7 @@ namespace Shoot
                 if (value <= 0)
                 {
                     playerHp = maxHp;
+                    playerHpSlider.value = playerHp;
                     EventManager.Instance.PostNotification(EVENT_TYPE.BATTLE_FAIL, this);
                 }
             }
@@ -220,8 +221,8 @@ namespace Shoot
             MaxHp = maxHp;
             PlayerHp = MaxHp;
 
-            Shield = shield;
             MaxShield = maxShield;
+            Shield = shield;
 
 
             moneyText.text = string.Format("{0}", Money);
