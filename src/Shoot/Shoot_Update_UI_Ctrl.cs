@@ -69,6 +69,15 @@ namespace Shoot
                 levelText[i].text = string.Format("Lv.{0}",levelValues[i].intArray[0]);
             }
             //射击，能量，收益的花费
+            for (int i = 0; i < costInt.Count; i++)
+            {
+                for (int j = 0; j < costInt[i].intArray.Length; j++)
+                {
+                    // A cost set in the inspector is kept; none is below 1.
+                    costInt[i].intArray[j] = System.Math.Max(costInt[i].intArray[j], 1);
+                }
+            }
+
             // Costs are only written when both lists have the same row count; otherwise nothing is
             // shown and an error is logged.
             if (costInt.Count == costText.Count)
