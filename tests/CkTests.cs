@@ -76,6 +76,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FewerThanThreeOwnedCardsStillStockTheMerchant()
+        {
+            var output = Run("ck_cards", string.Concat(Enumerable.Range(0, 4).Select(i => "call cardBottle CardsBottle.LoseCard " + i + " 1\n")) + "click btn_Merchant");
+            Assert.DoesNotContain("[exception]", output);
+            var shop = Find("merchant").GetComponent<CardBusiness>();
+            foreach (var set in new[] { shop.exchangable1, shop.exchangable2, shop.exchangable3 })
+                Assert.Equal(new[] { 0, 4, 5 }, set.OrderBy(c => c));
+            Assert.Equal("直接花费" + Price(shop.sellings[0], 25, 20, 15, 10) + "元购买", Label("btn_Buy"));
+            Assert.Equal("卡片不够了", Label("btn_Exchange"));
+        }
+
+        [Fact]
         public void BuyingShortOfMoneyOnlyChangesTheLabel()
         {
             Run("ck_cards", "click btn_Merchant");

@@ -330,11 +330,8 @@ namespace EvviNor
             // 三次循环，随机找到三个卡片，然后从表内移除，避免重复
             for (int i = 0; i < sellings.Length; i++)
             {
-                // Throws if the player owns no cards; with fewer than three owned, later draws can
-                // hit an empty list too.
                 exchangable1[i] = playerCards[Random.Range(0, playerCards.Count)];
-                // Removing the pick means the three cards within one set differ while enough cards
-                // remain.
+                // Removing the pick means the three cards within one set differ.
                 if (playerCards.Contains(exchangable1[i]))
                 {
                     playerCards.Remove(exchangable1[i]);
@@ -376,7 +373,8 @@ namespace EvviNor
         }
 
         /// <summary>
-        /// Adds each owned card's index field, not its array position.
+        /// Adds each owned card's index field, not its array position; with fewer than three owned,
+        /// unowned cards fill the list up to three, so that set shows as short of cards.
         /// </summary>
         public void RandomListFromCards(List<int> playerCards)
         {
@@ -386,6 +384,13 @@ namespace EvviNor
                 {
                     playerCards.Add(cardsBottle.cards[i].index);
                     print("玩家拥有的卡片为" + cardsBottle.cards[i].index);
+                }
+            }
+            for (int i = 0; i < cardsBottle.cards.Length && playerCards.Count < sellings.Length; i++)
+            {
+                if (cardsBottle.cards[i].count <= 0)
+                {
+                    playerCards.Add(cardsBottle.cards[i].index);
                 }
             }
         }
