@@ -40,8 +40,8 @@ namespace EvviNor
         }
 
         /// <summary>
-        /// Hides BaseNPC.OnEnable rather than overriding it; the stock is rerolled only on the
-        /// first enable after DailyRefresh.
+        /// Hides BaseNPC.OnEnable rather than overriding it; the stock is rerolled, and slot 0
+        /// shown with it, only on the first enable after DailyRefresh.
         /// </summary>
         private void OnEnable()
         {
@@ -49,6 +49,7 @@ namespace EvviNor
             {
                 isExchangeNpcRefreshed = true;
                 SetRandomSellings();
+                SetSelectBox(0);
             }
         }
 
