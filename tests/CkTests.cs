@@ -88,10 +88,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MerchantOpenedOnANewDayShowsTheNewStock()
+        public void MerchantRerollsOnlyOnANewDayAndShowsTheNewStock()
         {
-            Run("ck_cards", "click btn_Merchant\nclick btn_CloseMerchant\nclick btn_NextDay\nclick btn_Merchant");
+            Run("ck_cards", "click btn_Merchant\nclick btn_Buy\nclick btn_CloseMerchant");
             var shop = Find("merchant").GetComponent<CardBusiness>();
+            var stock = shop.sellings.ToArray();
+            Then("click btn_Merchant");
+            Assert.Equal(stock, shop.sellings);
+
+            Then("click btn_CloseMerchant\nclick btn_NextDay\nclick btn_Merchant");
             Assert.Equal(shop.exchangable1.Select(c => "card" + c), Enumerable.Range(1, 3).Select(i => Find("exchange" + i).GetComponent<Image>().sprite.name));
             Assert.Equal("直接花费" + Price(shop.sellings[0], 25, 20, 15, 10) + "元购买", Label("btn_Buy"));
         }

@@ -37,6 +37,8 @@ namespace EvviNor
         {
             base.Start();
             DailyRefresh();
+            // The first OnEnable, which runs before Start, has already rolled the first day's stock.
+            isExchangeNpcRefreshed = true;
         }
 
         /// <summary>
