@@ -232,8 +232,8 @@ public class WorkController : MonoBehaviour
         tsTimeLineSeq.Append(text.DOFade(1f,1.5f))
                   .Append(text.DOFade(1f,1.5f))
                   .Append(text.DOFade(0f,1f))
-                  .Insert(0,transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), tsTimeLineSeq.Duration(true)))
-                  .Insert(0,transform.DOLocalMoveY(text.transform.position.y+50, tsTimeLineSeq.Duration(true)))
+                  .Insert(0,text.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), tsTimeLineSeq.Duration(true)))
+                  .Insert(0,text.transform.DOLocalMoveY(text.transform.localPosition.y+50, tsTimeLineSeq.Duration(true)))
                   .OnComplete(()=> {
                       inGo.SetActive(false);
                       inAction();
