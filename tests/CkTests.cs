@@ -76,6 +76,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FewerThanThreeOwnedCardsStillStockTheMerchant()
+        {
+            var output = Run("ck_cards", string.Concat(Enumerable.Range(0, 4).Select(i => "call cardBottle CardsBottle.LoseCard " + i + " 1\n")) + "click btn_Merchant");
+            Assert.DoesNotContain("[exception]", output);
+            var shop = Find("merchant").GetComponent<CardBusiness>();
+            foreach (var set in new[] { shop.exchangable1, shop.exchangable2, shop.exchangable3 })
+                Assert.Equal(new[] { 0, 4, 5 }, set.OrderBy(c => c));
+            Assert.Equal("直接花费" + Price(shop.sellings[0], 25, 20, 15, 10) + "元购买", Label("btn_Buy"));
+            Assert.Equal("卡片不够了", Label("btn_Exchange"));
+        }
+
+        [Fact]
+        public void MerchantRerollsOnlyOnANewDayAndShowsTheNewStock()
+        {
+            Run("ck_cards", "click btn_Merchant\nclick btn_Buy\nclick btn_CloseMerchant");
+            var shop = Find("merchant").GetComponent<CardBusiness>();
+            var stock = shop.sellings.ToArray();
+            Then("click btn_Merchant");
+            Assert.Equal(stock, shop.sellings);
+
+            Then("click btn_CloseMerchant\nclick btn_NextDay\nclick btn_Merchant");
+            Assert.Equal(shop.exchangable1.Select(c => "card" + c), Enumerable.Range(1, 3).Select(i => Find("exchange" + i).GetComponent<Image>().sprite.name));
+            Assert.Equal("直接花费" + Price(shop.sellings[0], 25, 20, 15, 10) + "元购买", Label("btn_Buy"));
+        }
+
+        [Fact]
         public void BuyingShortOfMoneyOnlyChangesTheLabel()
         {
             Run("ck_cards", "click btn_Merchant");

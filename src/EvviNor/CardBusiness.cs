@@ -37,11 +37,13 @@ namespace EvviNor
         {
             base.Start();
             DailyRefresh();
+            // The first OnEnable, which runs before Start, has already rolled the first day's stock.
+            isExchangeNpcRefreshed = true;
         }
 
         /// <summary>
-        /// Hides BaseNPC.OnEnable rather than overriding it; the stock is rerolled only on the
-        /// first enable after DailyRefresh.
+        /// Hides BaseNPC.OnEnable rather than overriding it; the stock is rerolled, and slot 0
+        /// shown with it, only on the first enable after DailyRefresh.
         /// </summary>
         private void OnEnable()
         {
@@ -49,6 +51,7 @@ namespace EvviNor
             {
                 isExchangeNpcRefreshed = true;
                 SetRandomSellings();
+                SetSelectBox(0);
             }
         }
 
@@ -330,11 +333,8 @@ namespace EvviNor
             // 三次循环，随机找到三个卡片，然后从表内移除，避免重复
             for (int i = 0; i < sellings.Length; i++)
             {
-                // Throws if the player owns no cards; with fewer than three owned, later draws can
-                // hit an empty list too.
                 exchangable1[i] = playerCards[Random.Range(0, playerCards.Count)];
-                // Removing the pick means the three cards within one set differ while enough cards
-                // remain.
+                // Removing the pick means the three cards within one set differ.
                 if (playerCards.Contains(exchangable1[i]))
                 {
                     playerCards.Remove(exchangable1[i]);
@@ -376,7 +376,8 @@ namespace EvviNor
         }
 
         /// <summary>
-        /// Adds each owned card's index field, not its array position.
+        /// Adds each owned card's index field, not its array position; with fewer than three owned,
+        /// unowned cards fill the list up to three, so that set shows as short of cards.
         /// </summary>
         public void RandomListFromCards(List<int> playerCards)
         {
@@ -386,6 +387,13 @@ namespace EvviNor
                 {
                     playerCards.Add(cardsBottle.cards[i].index);
                     print("玩家拥有的卡片为" + cardsBottle.cards[i].index);
+                }
+            }
+            for (int i = 0; i < cardsBottle.cards.Length && playerCards.Count < sellings.Length; i++)
+            {
+                if (cardsBottle.cards[i].count <= 0)
+                {
+                    playerCards.Add(cardsBottle.cards[i].index);
                 }
             }
         }
