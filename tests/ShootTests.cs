@@ -315,6 +315,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void H8_TheKeptGeneratorSpawnsAgainWhenTheMissionIsReplayed()
+        {
+            Start("home", "call SceneManager.LoadScene shoot\nwait 0.1");
+            Skip(1);
+            Do("wait 2.5\ncall Player PlayerManager.ReloadScene\nwait 0.1\ncall SceneManager.LoadScene shoot\nwait 0.1");
+            Skip(1);
+            Do("wait 2.5");
+            Assert.True(Has("enemy1(Clone)"));
+        }
+
+        [Fact]
         public void H8_AKilledEnemyIsDestroyedWhenItsDeathClipEnds()
         {
             Start("shoot", "end");

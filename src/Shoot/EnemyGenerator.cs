@@ -20,8 +20,9 @@ namespace Shoot
 
         private void Awake()
         {
-            // The first instance survives scene loads. Later ones remove only this component, not
-            // their GameObject.
+            // The first instance survives scene loads. Later ones hand it their configured counts,
+            // so a replayed mission spawns again, and remove only this component, not their
+            // GameObject.
             if (instance == null)
             {
                 instance = this;
@@ -29,6 +30,9 @@ namespace Shoot
             }
             else
             {
+                instance.counts1 = counts1;
+                instance.counts2 = counts2;
+                instance.counts3 = counts3;
                 DestroyImmediate(this);
             }
         }
@@ -97,7 +101,7 @@ namespace Shoot
                         }
                 }
                 // The remaining counts live in the public arrays and are decremented there, so the
-                // inspector arrays are used up during play.
+                // inspector arrays are used up during play, until the scene is loaded again.
                 countTemp1 = counts1[temp];
                 countTemp2 = counts2[temp];
                 countTemp3 = counts3[temp];
