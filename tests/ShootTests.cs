@@ -219,11 +219,16 @@ namespace Game.Tests
             Skip(5);
             Wait(() => Alive(e => e.isBoss).Any());
             var boss = Alive(e => e.isBoss)[0];
+            var minion = Alive(e => !e.isBoss)[0];
+            minion.moveSpeed = 0;
+            minion.transform.position = new Vector3(-7, 2);
             Aim(() => !boss.gameObject.activeSelf, e => e == boss);
             Assert.Equal(2, Alive(e => e.isShadow).Length);
             Aim(() => boss.gameObject.activeSelf, e => e.isShadow);
             Assert.Equal(0, boss.transform.position.x);
             Assert.Equal(0.4f, boss.moveSpeed, 3);
+            Assert.Equal(new Vector3(-7, 2), minion.transform.position);
+            Assert.Equal(0, minion.moveSpeed);
 
             Start("shoot");
             Skip(8);

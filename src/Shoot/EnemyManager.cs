@@ -109,8 +109,8 @@ namespace Shoot
         // Start is called before the first frame update
         void Start()
         {
-            // Only enemies that start during mission 23 listen for all shadows being dead.
-            if (PlayerManager.Instance.mission == 23)
+            // Only the boss of mission 23 listens for all shadows being dead.
+            if (isBoss && PlayerManager.Instance.mission == 23)
             {
                 EventManager.Instance.AddListener(EVENT_TYPE.SHADOW_ALL_DEAD, this);
             }
