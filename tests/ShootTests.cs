@@ -227,6 +227,7 @@ namespace Game.Tests
             Aim(() => boss.gameObject.activeSelf, e => e.isShadow);
             Assert.Equal(0, boss.transform.position.x);
             Assert.Equal(0.4f, boss.moveSpeed, 3);
+            Assert.True(boss.hpSlider.activeSelf);
             Assert.Equal(new Vector3(-7, 2), minion.transform.position);
             Assert.Equal(0, minion.moveSpeed);
 

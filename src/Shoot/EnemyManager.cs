@@ -94,11 +94,11 @@ namespace Shoot
 
         private Animator animator;
 
-        private void OnEnable()
+        private void Awake()
         {
             startSliderScale = hpSlider.transform.localScale;
-            // maxHp is taken from HP on every enable, so the HP must be set before the object is
-            // enabled or re-enabled.
+            // maxHp is taken from HP once, when the object wakes, so the HP must be set before it
+            // is first enabled; the mission 23 boss keeps it when it hides and comes back.
             maxHp = HP;
             if (isFar)
             {
@@ -349,7 +349,7 @@ namespace Shoot
         {
             GameObject obj = Instantiate(enemyBullet, bulletBirthPoint, false) as GameObject;
             // Created under bulletBirthPoint, then moved to the enemy's position. The bullet's HP
-            // is set before its OnEnable has run, so its maxHp may not match bulletHp.
+            // is set after its Awake has run, so its maxHp may not match bulletHp.
             obj.transform.position = transform.position;
             obj.GetComponent<EnemyManager>().HP = bulletHp;
             obj.GetComponent<EnemyManager>().attack = bulletAttack;
