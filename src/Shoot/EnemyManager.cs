@@ -284,7 +284,7 @@ namespace Shoot
                 }
             }
 
-            if (collision.CompareTag("Player"))
+            if (!IsDying && collision.CompareTag("Player"))
             {
                 playerHit.Play();
                 // The shield absorbs the hit first. Example: attack 10 with shield 4 takes 6 HP
