@@ -219,11 +219,17 @@ namespace Game.Tests
             Skip(5);
             Wait(() => Alive(e => e.isBoss).Any());
             var boss = Alive(e => e.isBoss)[0];
+            var minion = Alive(e => !e.isBoss)[0];
+            minion.moveSpeed = 0;
+            minion.transform.position = new Vector3(-7, 2);
             Aim(() => !boss.gameObject.activeSelf, e => e == boss);
             Assert.Equal(2, Alive(e => e.isShadow).Length);
             Aim(() => boss.gameObject.activeSelf, e => e.isShadow);
             Assert.Equal(0, boss.transform.position.x);
             Assert.Equal(0.4f, boss.moveSpeed, 3);
+            Assert.True(boss.hpSlider.activeSelf);
+            Assert.Equal(new Vector3(-7, 2), minion.transform.position);
+            Assert.Equal(0, minion.moveSpeed);
 
             Start("shoot");
             Skip(8);
@@ -332,6 +338,17 @@ namespace Game.Tests
             Skip(1);
             Do("wait 2.5");
             Assert.Equal(0, Find("EnemyGenerator").GetComponent<EnemyGenerator>().counts1[1]);
+        }
+
+        [Fact]
+        public void H8_TheKeptGeneratorSpawnsAgainWhenTheMissionIsReplayed()
+        {
+            Start("home", "call SceneManager.LoadScene shoot\nwait 0.1");
+            Skip(1);
+            Do("wait 2.5\ncall Player PlayerManager.ReloadScene\nwait 0.1\ncall SceneManager.LoadScene shoot\nwait 0.1");
+            Skip(1);
+            Do("wait 2.5");
+            Assert.True(Has("enemy1(Clone)"));
         }
 
         [Fact]
