@@ -80,16 +80,16 @@ public class DXCPlayerController : MonoBehaviour
     /// <summary>
     /// Items and monsters block the step, and their tiles take priority over the walkable check.
     /// </summary>
-    void UserOperate(Vector3Int inV3Int){
-        if(tileManager.HasItem(inV3Int)){
+    void UserOperate(Vector3Int direction){
+        if(tileManager.HasItem(direction)){
             return;
         }
-        if(tileManager.HasMonster(inV3Int)){
+        if(tileManager.HasMonster(direction)){
             print("i hit monster");
             return;
         }
-        if(tileManager.CanWalk(inV3Int)){
-            transform.position+=(Vector3)inV3Int;
+        if(tileManager.CanWalk(direction)){
+            transform.position+=direction;
             // Neighbour slots are cleared on every move and refilled by trigger events at the new
             // position.
             ResetTrigger();

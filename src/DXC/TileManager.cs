@@ -8,8 +8,8 @@ using UnityEngine.UI;
 namespace DXC
 {
     /// <summary>
-    /// Reads the active floor's tilemaps. ori is an offset from the player's cell; the Has/CanWalk
-    /// methods check that cell.
+    /// Reads the active floor's tilemaps. direction is an offset from the player's cell; the
+    /// Has/CanWalk methods check that cell.
     /// </summary>
     public class TileManager : MonoBehaviour, IListener
     {
@@ -40,10 +40,10 @@ namespace DXC
             EventManager.Instance.AddListener(EVENT_TYPE.BATTLE_SUCCESS, this);
         }
 
-        public bool HasItem(Vector3Int ori)
+        public bool HasItem(Vector3Int direction)
         {
             //岩タイル情報を取得する
-            var targetPos = GetTargetPos(ori);
+            var targetPos = GetTargetPos(direction);
             var tmpObj = levelItemMap.GetInstantiatedObject(targetPos);
             if (tmpObj != null)
             {
@@ -155,9 +155,9 @@ namespace DXC
             }
         }
 
-        public bool HasMonster(Vector3Int ori)
+        public bool HasMonster(Vector3Int direction)
         {
-            Vector3Int targetPos = GetTargetPos(ori);
+            Vector3Int targetPos = GetTargetPos(direction);
             // Monster tiles must spawn a GameObject with EnemyBase, which is sent as the fight
             // param.
             var tmpObj = levelMonsterMap.GetInstantiatedObject(targetPos);
@@ -174,9 +174,9 @@ namespace DXC
             return false;
         }
 
-        public bool CanWalk(Vector3Int ori)
+        public bool CanWalk(Vector3Int direction)
         {
-            Vector3Int targetPos = GetTargetPos(ori);
+            Vector3Int targetPos = GetTargetPos(direction);
             // A cell is walkable only when neither the shared wall map nor this floor's wall map
             // has a tile there.
             var ret = wallTileMap.HasTile(targetPos) == false;
@@ -185,10 +185,10 @@ namespace DXC
             return ret && levelRet;
         }
 
-        private Vector3Int GetTargetPos(Vector3Int ori)
+        private Vector3Int GetTargetPos(Vector3Int direction)
         {
             //原生tileMap是依托世界坐标系的应该限制转坐标
-            return levelMonsterMap.WorldToCell(player.transform.position) + ori;
+            return levelMonsterMap.WorldToCell(player.transform.position) + direction;
         }
 
         public void OnEvent(EVENT_TYPE eventType, Component sender, Object param = null)
