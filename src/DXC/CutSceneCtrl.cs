@@ -63,10 +63,10 @@ public class CutSceneCtrl : MonoBehaviour
         SceneManager.LoadScene("home");
     }
 
-    public string BuildAgeString(int tmpInt){
+    public string BuildAgeString(int bossIndex){
         // Both ages rise by 2 per boss and stay 6 apart; boss 1 gives 12 and 18.
-        int boyAge = (tmpInt-1)*2+12;
-        int girlAge =(tmpInt-1)*2+18;
+        int boyAge = (bossIndex-1)*2+12;
+        int girlAge =(bossIndex-1)*2+18;
         return "我" + boyAge.ToString() + "岁, 她" + girlAge.ToString() +"岁。";
     }
 

@@ -40,7 +40,7 @@ namespace DXC
         {
         }
 
-        public void PlayTargetAudio(int tmpInt)
+        public void PlayTargetAudio(int soundNum)
         {
             if (emitter == null)
             {
@@ -48,7 +48,7 @@ namespace DXC
             }
             emitter.Stop();
             print("play cv");
-            emitter.SetParameter("dxc_vocal", tmpInt, true);
+            emitter.SetParameter("dxc_vocal", soundNum, true);
             emitter.Play();
         }
 
