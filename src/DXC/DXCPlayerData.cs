@@ -27,12 +27,12 @@ public class DXCPlayerData : MonoBehaviour, IListener
         set{
             // The popup only appears on a gain; for example going from 5 to 8 shows 3, while
             // spending shows nothing.
-            var dis = gold;
+            var oldGold = gold;
             gold = value;
             PassString passData = new PassString(gold.ToString());
             EventManager.Instance.PostNotification(EVENT_TYPE.PLAYER_GOLD_CHANGE, this, passData);
-            if(gold>dis){
-                PassString passData2 = new PassString("获得 "+ (gold - dis).ToString() +"金币");
+            if(gold>oldGold){
+                PassString passData2 = new PassString("获得 "+ (gold - oldGold).ToString() +"金币");
                 EventManager.Instance.PostNotification(EVENT_TYPE.INFO_POPUP, this, passData2);
             }
         }

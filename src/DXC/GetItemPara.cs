@@ -15,10 +15,10 @@ namespace DXC
             this.itemName = _itemName;
             this.itemValue = 0;
         }
-        public GetItemPara(string _itemName, int _v)
+        public GetItemPara(string _itemName, int _itemValue)
         {
             this.itemName = _itemName;
-            this.itemValue = _v;
+            this.itemValue = _itemValue;
         }
 
     }

@@ -16,13 +16,13 @@ public class SwordData : MonoBehaviour
     /// <summary>
     /// Endurance values default to 4 if left out.
     /// </summary>
-    public SwordData(string _name, int attack, int _cE=4, int _mE = 4, bool _isGet = false, string _d=""){
+    public SwordData(string _name, int attack, int _currentEndurance=4, int _maxEndurance = 4, bool _isGet = false, string _desc=""){
         this.itemName = _name;
         this.addAttack = attack;
-        this.currentEndurance = _cE;
-        this.maxEndurance = _mE;
+        this.currentEndurance = _currentEndurance;
+        this.maxEndurance = _maxEndurance;
         this.isGet = _isGet;
-        this.swordDesc = _d;
+        this.swordDesc = _desc;
     }
 
     public void RepairSword(){
