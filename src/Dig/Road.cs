@@ -21,14 +21,4 @@ namespace Dig {
             return true;
         }
     }
-    public class NightStaff : DigClicker {
-        /// <summary>
-        /// Overrides Start without calling the base, so none of DigClicker's start setup runs.
-        /// </summary>
-        public override void Start () {
-
-        }
-
-    }
-
 }
