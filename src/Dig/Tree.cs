@@ -29,14 +29,14 @@ namespace Dig{
 
     public override void OnMouseUp()
     {
-        DigPara e = new DigPara(location,descList,consume);
-        EventManager.Instance.PostNotification(EVENT_TYPE.CLICKER_CLICK, this, e);
+        DigPara digPara = new DigPara(location,descList,consume);
+        EventManager.Instance.PostNotification(EVENT_TYPE.CLICKER_CLICK, this, digPara);
     }
 
     public override void DigMe(){
         // The cost is posted negated, so consume 3 sends -3.
-        OperateValuePara e_1 = new OperateValuePara(-consume);
-        EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_VALUE,this,e_1);
+        OperateValuePara consumePara = new OperateValuePara(-consume);
+        EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_VALUE,this,consumePara);
 
 
 
@@ -60,8 +60,8 @@ namespace Dig{
             item =DigerGetList[2];
         }
 
-        ItemPara E= new ItemPara(item,1);
-        EventManager.Instance.PostNotification(EVENT_TYPE.GET_ITEM,this,E);
+        ItemPara itemPara= new ItemPara(item,1);
+        EventManager.Instance.PostNotification(EVENT_TYPE.GET_ITEM,this,itemPara);
 
 
         // The tree is removed only after both events are posted.
