@@ -49,7 +49,7 @@ namespace Dig{
             // The object must be active before StartCoroutine, which fails on an inactive object,
             // and before descText is written, since Awake finds it on the first activation.
             gameObject.SetActive(true);
-            descText.text = text.ToString();
+            descText.text = text;
             StartCoroutine(StartCor());
         }
         /// <summary>
