@@ -79,32 +79,32 @@ namespace Shoot
         {
             if (isGenerating)
             {
-                int temp = 0;
+                int missionIdx = 0;
                 // Missions other than 11 to 13 fall back to index 0, so they use mission 11's
                 // rates and counts.
                 switch (PlayerManager.Instance.Mission)
                 {
                     case 11:
                         {
-                            temp = 0;
+                            missionIdx = 0;
                             break;
                         }
                     case 12:
                         {
-                            temp = 1;
+                            missionIdx = 1;
                             break;
                         }
                     case 13:
                         {
-                            temp = 2;
+                            missionIdx = 2;
                             break;
                         }
                 }
                 // The remaining counts live in the public arrays and are decremented there, so the
                 // inspector arrays are used up during play, until the scene is loaded again.
-                countTemp1 = counts1[temp];
-                countTemp2 = counts2[temp];
-                countTemp3 = counts3[temp];
+                countTemp1 = counts1[missionIdx];
+                countTemp2 = counts2[missionIdx];
+                countTemp3 = counts3[missionIdx];
 
                 rateTemp1 -= Time.deltaTime;
                 rateTemp2 -= Time.deltaTime;
@@ -114,20 +114,20 @@ namespace Shoot
                 if (rateTemp1 <= 0 && countTemp1 > 0)
                 {
                     Generate(false, 0, 1);
-                    rateTemp1 = rate1[temp];
-                    counts1[temp]--;
+                    rateTemp1 = rate1[missionIdx];
+                    counts1[missionIdx]--;
                 }
                 if (rateTemp2 <= 0 && countTemp2 > 0)
                 {
                     Generate(false, 1, 1);
-                    rateTemp2 = rate2[temp];
-                    counts2[temp]--;
+                    rateTemp2 = rate2[missionIdx];
+                    counts2[missionIdx]--;
                 }
                 if (rateTemp3 <= 0 && countTemp3 > 0)
                 {
                     Generate(false, 2, 1);
-                    rateTemp3 = rate3[temp];
-                    counts3[temp]--;
+                    rateTemp3 = rate3[missionIdx];
+                    counts3[missionIdx]--;
                 }
             }
             // The split boss is treated as cleared when two SHADOW_DEAD events have arrived,

@@ -24,7 +24,7 @@ namespace Shoot
         private static PlayerManager instance;
 
         [HideInInspector]
-        private float[] rate = new float[3];         //射击速率计时
+        private float[] shootCooldown = new float[3];         //射击速率计时
         public int[] bulletLevel;
         public float[] bulletSpeed;  //生成子弹速度矩阵
         public float[] shootRate;            //射击速率  shootRate
@@ -322,17 +322,17 @@ namespace Shoot
 
         void FixedUpdate()
         {
-            for (int i = 0; i < rate.Length; i++)
+            for (int i = 0; i < shootCooldown.Length; i++)
             {
-                if (rate[i] > 0)
+                if (shootCooldown[i] > 0)
                 {
-                    rate[i] -= Time.deltaTime;
+                    shootCooldown[i] -= Time.deltaTime;
                 }
 
             }
             // The cooldown uses Time.deltaTime inside FixedUpdate, which gives the fixed step
             // there. So the timing follows physics steps.
-            if (IsShooting && rate[CurrentWeapon] <= 0 && bulletEnabled[CurrentWeapon])
+            if (IsShooting && shootCooldown[CurrentWeapon] <= 0 && bulletEnabled[CurrentWeapon])
             {
                 PlayerOneShot();
                 
@@ -445,7 +445,7 @@ namespace Shoot
                 float Angle = Mathf.Atan(((float)targetPoint.x - bulletBirthPoint.position.x) / ((float)targetPoint.y - bulletBirthPoint.position.y)) * Mathf.Rad2Deg;
                 newBullet.transform.rotation = Quaternion.Euler(0, 0, -Angle);
                 // The cooldown restarts only after a shot is actually fired.
-                rate[CurrentWeapon] = shootRate[CurrentWeapon];
+                shootCooldown[CurrentWeapon] = shootRate[CurrentWeapon];
             }
         }
 

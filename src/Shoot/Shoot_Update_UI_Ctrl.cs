@@ -190,11 +190,11 @@ namespace Shoot
                                 EventManager.Instance.PostNotification(EVENT_TYPE.ENERGY_REFRESH, this, null);
                                 PlayerManager.Instance.energy[x] = PlayerManager.Instance.maxEnergy[x];
                                 // 重装速度
-                                float value = PlayerManager.Instance.maxEnergy[x] / PlayerManager.Instance.maxEnergyBase[x];
-                                PlayerManager.Instance.reloadSpeedRatio[x] = PlayerManager.Instance.reloadSpeedBase[x] * value;
+                                float energyScale = PlayerManager.Instance.maxEnergy[x] / PlayerManager.Instance.maxEnergyBase[x];
+                                PlayerManager.Instance.reloadSpeedRatio[x] = PlayerManager.Instance.reloadSpeedBase[x] * energyScale;
                                 // Uses the income level so reload speed keeps the bonuses already
                                 // bought under case 2.
-                                PlayerManager.Instance.reloadSpeed[x] = PlayerManager.Instance.reloadSpeedBase[x] * value + PlayerManager.Instance.reloadSpeedRatio[x] * levelValues[x].intArray[2];
+                                PlayerManager.Instance.reloadSpeed[x] = PlayerManager.Instance.reloadSpeedBase[x] * energyScale + PlayerManager.Instance.reloadSpeedRatio[x] * levelValues[x].intArray[2];
 
                          
                             }
