@@ -170,7 +170,7 @@ namespace Shoot
             {
                 if (!isBoss)
                 {
-                    GameObject enemy = Instantiate(enemies[idx], enemyParent) as GameObject;
+                    GameObject enemy = Instantiate(enemies[idx], enemyParent);
                     enemy.transform.position = new Vector3(Random.Range(leftDown.position.x, rightUp.position.x), Random.Range(leftDown.position.y, rightUp.position.y), 0);
                     enemy.GetComponent<EnemyManager>().moveSpeed = speed;
                     enemy.GetComponent<EnemyManager>().attack = attack;
@@ -178,7 +178,7 @@ namespace Shoot
                 }
                 else
                 {
-                    GameObject enemy = Instantiate(bosses[idx], enemyParent) as GameObject;
+                    GameObject enemy = Instantiate(bosses[idx], enemyParent);
                     enemy.transform.position = new Vector3(0, Random.Range(leftDown.position.y, rightUp.position.y), 0);
                     enemy.GetComponent<EnemyManager>().moveSpeed = speed;
                     enemy.GetComponent<EnemyManager>().attack = attack;

@@ -419,7 +419,7 @@ namespace Shoot
                         // Turns the effect to face the target. When the target's y equals the
                         // spawn point's y, the division gives ±infinity, so the angle becomes
                         // ±90°.
-                        float boomAngle = Mathf.Atan(((float)targetPoint.x - bulletBirthPoint.position.x) / ((float)targetPoint.y - bulletBirthPoint.position.y)) * Mathf.Rad2Deg;
+                        float boomAngle = Mathf.Atan((targetPoint.x - bulletBirthPoint.position.x) / (targetPoint.y - bulletBirthPoint.position.y)) * Mathf.Rad2Deg;
                         boom.gameObject.transform.rotation = Quaternion.Euler(0, 0, (-boomAngle));
 
                         newBullet.GetComponent<BulletManager>().bulletType = BulletType.Through;
@@ -442,7 +442,7 @@ namespace Shoot
 
                 // Atan loses which side the target is on, so a target below the spawn point gets
                 // the same angle as its mirror above.
-                float Angle = Mathf.Atan(((float)targetPoint.x - bulletBirthPoint.position.x) / ((float)targetPoint.y - bulletBirthPoint.position.y)) * Mathf.Rad2Deg;
+                float Angle = Mathf.Atan((targetPoint.x - bulletBirthPoint.position.x) / (targetPoint.y - bulletBirthPoint.position.y)) * Mathf.Rad2Deg;
                 newBullet.transform.rotation = Quaternion.Euler(0, 0, -Angle);
                 // The cooldown restarts only after a shot is actually fired.
                 shootCooldown[CurrentWeapon] = shootRate[CurrentWeapon];
