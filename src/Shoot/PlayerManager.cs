@@ -24,7 +24,7 @@ namespace Shoot
         private static PlayerManager instance;
 
         [HideInInspector]
-        private float[] rate = new float[3];         //射击速率计时
+        private float[] shootCooldown = new float[3];         //射击速率计时
         public int[] bulletLevel;
         public float[] bulletSpeed;  //生成子弹速度矩阵
         public float[] shootRate;            //射击速率  shootRate
@@ -322,17 +322,17 @@ namespace Shoot
 
         void FixedUpdate()
         {
-            for (int i = 0; i < rate.Length; i++)
+            for (int i = 0; i < shootCooldown.Length; i++)
             {
-                if (rate[i] > 0)
+                if (shootCooldown[i] > 0)
                 {
-                    rate[i] -= Time.deltaTime;
+                    shootCooldown[i] -= Time.deltaTime;
                 }
 
             }
             // The cooldown uses Time.deltaTime inside FixedUpdate, which gives the fixed step
             // there. So the timing follows physics steps.
-            if (IsShooting && rate[CurrentWeapon] <= 0 && bulletEnabled[CurrentWeapon])
+            if (IsShooting && shootCooldown[CurrentWeapon] <= 0 && bulletEnabled[CurrentWeapon])
             {
                 PlayerOneShot();
                 
@@ -419,7 +419,7 @@ namespace Shoot
                         // Turns the effect to face the target. When the target's y equals the
                         // spawn point's y, the division gives ±infinity, so the angle becomes
                         // ±90°.
-                        float boomAngle = Mathf.Atan(((float)targetPoint.x - bulletBirthPoint.position.x) / ((float)targetPoint.y - bulletBirthPoint.position.y)) * Mathf.Rad2Deg;
+                        float boomAngle = Mathf.Atan((targetPoint.x - bulletBirthPoint.position.x) / (targetPoint.y - bulletBirthPoint.position.y)) * Mathf.Rad2Deg;
                         boom.gameObject.transform.rotation = Quaternion.Euler(0, 0, (-boomAngle));
 
                         newBullet.GetComponent<BulletManager>().bulletType = BulletType.Through;
@@ -442,10 +442,10 @@ namespace Shoot
 
                 // Atan loses which side the target is on, so a target below the spawn point gets
                 // the same angle as its mirror above.
-                float Angle = Mathf.Atan(((float)targetPoint.x - bulletBirthPoint.position.x) / ((float)targetPoint.y - bulletBirthPoint.position.y)) * Mathf.Rad2Deg;
+                float Angle = Mathf.Atan((targetPoint.x - bulletBirthPoint.position.x) / (targetPoint.y - bulletBirthPoint.position.y)) * Mathf.Rad2Deg;
                 newBullet.transform.rotation = Quaternion.Euler(0, 0, -Angle);
                 // The cooldown restarts only after a shot is actually fired.
-                rate[CurrentWeapon] = shootRate[CurrentWeapon];
+                shootCooldown[CurrentWeapon] = shootRate[CurrentWeapon];
             }
         }
 
