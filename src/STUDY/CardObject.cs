@@ -79,32 +79,27 @@ namespace STUDY
         /// </summary>
         public void SubTimeSignal(int inTime)
         {
-            PassInt tmp = new PassInt(-inTime);
-            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_TIME, this, tmp);
+            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_TIME, this, new PassInt(-inTime));
         }
 
         public void OperateStrengthSignal(int inStrength)
         {
-            PassInt tmp = new PassInt(inStrength);
-            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_STRENGTH, this, tmp);
+            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_STRENGTH, this, new PassInt(inStrength));
         }
 
         public void OpeateMoodSignal(int inMood)
         {
-            PassInt tmp = new PassInt(inMood);
-            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_MOOD, this, tmp);
+            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_MOOD, this, new PassInt(inMood));
         }
 
 
         public void OperateLessionSignal(LESSION_CATEGORY category, int inValue)
         {
-            PassLessionValue tmp = new PassLessionValue(category, inValue);
-            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_LESSION, this, tmp);
+            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_LESSION, this, new PassLessionValue(category, inValue));
         }
         public void SendInfoSignal(string inStr)
         {
-            PassString tmp = new PassString(inStr);
-            EventManager.Instance.PostNotification(EVENT_TYPE.SHOW_INFO, this, tmp);
+            EventManager.Instance.PostNotification(EVENT_TYPE.SHOW_INFO, this, new PassString(inStr));
 
         }
     }

@@ -38,18 +38,15 @@ namespace STUDY
             {
                 case CARD_CATEGORY.Study:
 
-                    StudyCard tmpStudy =(StudyCard) inCard;
-                    StudyCardBuild(tmpStudy);
+                    StudyCardBuild((StudyCard)inCard);
                     break;
                 case CARD_CATEGORY.Play:
 
-                    PlayCard tmpPLay = (PlayCard)inCard;
-                    PlayCardBuild(tmpPLay);
+                    PlayCardBuild((PlayCard)inCard);
                     break;
 
                 case CARD_CATEGORY.Novel:
-                    NovelCard tmpNovel = (NovelCard)inCard;
-                    NovelCardBuild(tmpNovel);
+                    NovelCardBuild((NovelCard)inCard);
                     break;
 
             }

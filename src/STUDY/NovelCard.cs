@@ -73,8 +73,7 @@ namespace STUDY
 
         public void AddCardNext(int inIndex)
         {
-            CardObject tmp = cardController.GetCardFromAllCardByName(inIndex);
-            cardController.AddCard(tmp, 0);
+            cardController.AddCard(cardController.GetCardFromAllCardByName(inIndex), 0);
 
         }
 

@@ -42,10 +42,8 @@ namespace STUDY
 
             // Rest lowers time by resetSubTime and raises strength by restAddStregth. It checks no
             // stats and never refuses.
-            PassInt tmp1 = new PassInt(-resetSubTime);
-            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_TIME, this, tmp1);
-            PassInt tmp2 = new PassInt(restAddStregth);
-            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_STRENGTH, this, tmp2);
+            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_TIME, this, new PassInt(-resetSubTime));
+            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_STRENGTH, this, new PassInt(restAddStregth));
         }
 
         public override bool RightBtnClick()

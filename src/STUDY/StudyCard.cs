@@ -56,11 +56,9 @@ namespace STUDY {
 
             // Resting posts the time change negated and the strength change as is, so a positive
             // restAddStregth restores strength.
-            PassInt operateTime = new PassInt(-resetSubTime);
-            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_TIME, this, operateTime);
+            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_TIME, this, new PassInt(-resetSubTime));
 
-            PassInt operateStrength = new PassInt(restAddStregth);
-            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_STRENGTH, this, operateStrength);
+            EventManager.Instance.PostNotification(EVENT_TYPE.OPERATE_STRENGTH, this, new PassInt(restAddStregth));
         }
 
         // 卡片被使用
