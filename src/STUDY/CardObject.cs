@@ -66,9 +66,9 @@ namespace STUDY
         {
             if (dataController == null)
             {
-                GameObject tmp = GameObject.FindWithTag("Study_Controller");
-                cardController = tmp.GetComponent<CardController>();
-                dataController = tmp.GetComponent<PlayerDataController>();
+                GameObject controllerGo = GameObject.FindWithTag(Config.STUDY_CONTROLLER);
+                cardController = controllerGo.GetComponent<CardController>();
+                dataController = controllerGo.GetComponent<PlayerDataController>();
             }
 
         }
