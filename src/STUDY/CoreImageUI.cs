@@ -60,24 +60,24 @@ namespace STUDY
             bottomGo.SetActive(false);
         }
 
-        public void NovelCardBuild(NovelCard tmp)
+        public void NovelCardBuild(NovelCard card)
         {
             novelCardGo.SetActive(true);
 
-            novelCardGo.GetComponentInChildren<Text>().text = tmp.dialogueString;
+            novelCardGo.GetComponentInChildren<Text>().text = card.dialogueString;
 
-            cardImage.sprite = tmp.avtorSpr;
+            cardImage.sprite = card.avtorSpr;
         }
-        public void PlayCardBuild(PlayCard tmp)
+        public void PlayCardBuild(PlayCard card)
         {
             bottomGo.SetActive(false);
             cardImage.sprite = null;
         }
-        public void StudyCardBuild(STUDY.StudyCard tmp)
+        public void StudyCardBuild(StudyCard card)
         {
             bottomGo.SetActive(true);
-            unlockText.text = tmp.unlock.ToString();
-            durationText.text = tmp.duration.ToString();
+            unlockText.text = card.unlock.ToString();
+            durationText.text = card.duration.ToString();
             cardImage.sprite = null;
         }
     }

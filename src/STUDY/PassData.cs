@@ -41,10 +41,10 @@ namespace STUDY
         public LESSION_CATEGORY category;
         public int passValue;
 
-        public PassLessionValue(LESSION_CATEGORY _category, int _i)
+        public PassLessionValue(LESSION_CATEGORY _category, int _value)
         {
             this.category = _category;
-            this.passValue = _i;
+            this.passValue = _value;
         }
     }
 
