@@ -50,13 +50,13 @@ public class WorkController : MonoBehaviour
     }
     void Start()
     {
-        PlayerPrefs.SetFloat ("fmod_Global", 3);
+        PlayerPrefs.SetFloat (Config.FMOD_GLOBAL_MUSIC, 3);
         goList.ForEach (x => {
             x.SetActive (false);
         }
 );
-        var tmpInt = PlayerPrefs.GetInt("CK_enterChouka");
-        var isGetAllCard = PlayerPrefs.GetInt("CK_GetAllCard");
+        var tmpInt = PlayerPrefs.GetInt(Config.CK_IS_ENTER_CHOU_KA);
+        var isGetAllCard = PlayerPrefs.GetInt(Config.CK_IS_GET_ALL_CARD);
         
         // Listeners are cleared first so that, after a scene reload, only this instance reacts to
         // conversation ends.
@@ -78,8 +78,8 @@ public class WorkController : MonoBehaviour
             currentIndex = 4;
             StartWorkFlow(4);
             // Both flags are reset so that a later entry into this scene starts from step 0 again.
-            PlayerPrefs.SetInt("CK_enterChouka", 0);
-            PlayerPrefs.SetInt("CK_GetAllCard", 0);
+            PlayerPrefs.SetInt(Config.CK_IS_ENTER_CHOU_KA, 0);
+            PlayerPrefs.SetInt(Config.CK_IS_GET_ALL_CARD, 0);
             return;
         }
 
@@ -182,7 +182,7 @@ public class WorkController : MonoBehaviour
         // Both endings go home, but only ID 12 marks the episode as finished.
         if(tmpID == 12  || tmpID == 14){
             if(tmpID == 12){
-                PlayerPrefs.SetInt("CK_hasFinished", 1);
+                PlayerPrefs.SetInt(Config.HAS_FINISH_CK, 1);
             }
             StartCoroutine(WaitAndGoHome());
         }
@@ -245,7 +245,7 @@ public class WorkController : MonoBehaviour
     public void EnterGameplay1(){
         // This flag is what Start checks on return to resume at step 4 instead of replaying the
         // opening.
-        PlayerPrefs.SetInt("CK_enterChouka", 1);
+        PlayerPrefs.SetInt(Config.CK_IS_ENTER_CHOU_KA, 1);
         PlayMakerFSM.BroadcastEvent("global/enterScene");
         SceneManager.LoadScene(9);
     }
