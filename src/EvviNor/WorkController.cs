@@ -28,7 +28,7 @@ public class WorkController : MonoBehaviour
 
     public int currentIndex = 0;
     [Header("tmp")]
-    GameObject tmpButtonGo;
+    GameObject enterCardsButtonGo;
     bool isSuccess = false;
 
 
@@ -55,7 +55,7 @@ public class WorkController : MonoBehaviour
             x.SetActive (false);
         }
 );
-        var tmpInt = PlayerPrefs.GetInt(Config.CK_IS_ENTER_CHOU_KA);
+        var enteredCards = PlayerPrefs.GetInt(Config.CK_IS_ENTER_CHOU_KA);
         var isGetAllCard = PlayerPrefs.GetInt(Config.CK_IS_GET_ALL_CARD);
         
         // Listeners are cleared first so that, after a scene reload, only this instance reacts to
@@ -64,11 +64,11 @@ public class WorkController : MonoBehaviour
         myEvents.conversationEvents.onConversationEnd.RemoveAllListeners();
         myEvents.conversationEvents.onConversationEnd.AddListener(_ => OnConversionEnd());
 
-        print(string.Format("@@@@ the value tmpInt is : {0} ",tmpInt));
+        print(string.Format("@@@@ the value tmpInt is : {0} ",enteredCards));
         print(string.Format("@@@@ the value isGetAllCard is : {0} ",isGetAllCard));
         // Returning from the card scene with a result resumes at step 4; a GetAllCard value of 1
         // counts as success and any other nonzero value as failure.
-        if(tmpInt == 1 && isGetAllCard != 0){
+        if(enteredCards == 1 && isGetAllCard != 0){
             if (isGetAllCard == 1)
             {
                 isSuccess = true;
@@ -146,8 +146,8 @@ public class WorkController : MonoBehaviour
         PixelCrushers.DialogueSystem.DialogueManager.StartConversation("CK_nvzhu_talk");
     }
     void StartFlow2(){
-        tmpButtonGo = flow2_talkGo.GetComponentInChildren<Button>().gameObject;
-        tmpButtonGo.SetActive(false);
+        enterCardsButtonGo = flow2_talkGo.GetComponentInChildren<Button>().gameObject;
+        enterCardsButtonGo.SetActive(false);
         flow2_talkGo.SetActive(true);
         PixelCrushers.DialogueSystem.DialogueManager.StartConversation("CK_leave");
     }
@@ -159,29 +159,29 @@ public class WorkController : MonoBehaviour
     /// </summary>
     public void OnConversionEnd(){
         print("i have catch conversation end");
-        var tmpID = PixelCrushers.DialogueSystem.DialogueManager.LastConversationID;
-        print(string.Format("@@@@ the value short name is : {0} ",tmpID));
+        var conversationId = PixelCrushers.DialogueSystem.DialogueManager.LastConversationID;
+        print(string.Format("@@@@ the value short name is : {0} ",conversationId));
 
 
-        // Requires StartFlow2 to have run first, because tmpButtonGo is only set there.
-        if(tmpID == 9){
-            tmpButtonGo.SetActive(true);
-            tmpButtonGo.GetComponent<Button>().onClick.AddListener(()=>EnterGameplay1());
+        // Requires StartFlow2 to have run first, because enterCardsButtonGo is only set there.
+        if(conversationId == 9){
+            enterCardsButtonGo.SetActive(true);
+            enterCardsButtonGo.GetComponent<Button>().onClick.AddListener(()=>EnterGameplay1());
             return;
         }
-        if(tmpID == 10){
+        if(conversationId == 10){
             currentIndex = 7;
             StartWorkFlow(7);
             return;
         }
-        if(tmpID == 11){
+        if(conversationId == 11){
             currentIndex = 9;
             StartWorkFlow(9);
             return;
         }
         // Both endings go home, but only ID 12 marks the episode as finished.
-        if(tmpID == 12  || tmpID == 14){
-            if(tmpID == 12){
+        if(conversationId == 12  || conversationId == 14){
+            if(conversationId == 12){
                 PlayerPrefs.SetInt(Config.HAS_FINISH_CK, 1);
             }
             StartCoroutine(WaitAndGoHome());
