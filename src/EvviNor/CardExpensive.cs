@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -97,10 +96,8 @@ namespace EvviNor
                 
             for(int i = 0; i < sellNum; i++)
             {
-                var tmpCard = cardList[i];
-                var tmpI = i;
-                BuildSingle(tmpCard, tmpI);
-                butotnList[tmpI].gameObject.SetActive(true);
+                BuildSingle(cardList[i], i);
+                butotnList[i].gameObject.SetActive(true);
             }
             
         }
@@ -170,15 +167,13 @@ namespace EvviNor
                 // bought again the same day.
                 currentChooseGo.SetActive(false);
                 buyBtn.gameObject.SetActive(false);
-                string tmpSayString = "真识货啊！\n还有需要的嘛？";
-                StartCoroutine(ChangeSayString(tmpSayString));
+                StartCoroutine(ChangeSayString("真识货啊！\n还有需要的嘛？"));
 
                 return;
             }
 
             print("没钱");
-            string tmpStr = "你的钱不够啊小同学~";
-            StartCoroutine(ChangeSayString(tmpStr));
+            StartCoroutine(ChangeSayString("你的钱不够啊小同学~"));
 
         }
 
