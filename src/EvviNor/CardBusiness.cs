@@ -7,7 +7,7 @@ namespace EvviNor
     /// <summary>
     /// Daily card merchant: three slots, each bought with coins or traded for three owned cards.
     /// </summary>
-    public class CardBusiness : EvviNor.BaseNPC
+    public class CardBusiness : BaseNPC
     {
 
         public CardsBottle cardsBottle;
@@ -75,11 +75,11 @@ namespace EvviNor
             {
                 if (i == selected)
                 {
-                    selectBoxes[i].GetComponent<Image>().enabled = true;
+                    selectBoxes[i].enabled = true;
                 }
                 else
                 {
-                    selectBoxes[i].GetComponent<Image>().enabled = false;
+                    selectBoxes[i].enabled = false;
                 }
             }
 
@@ -121,7 +121,7 @@ namespace EvviNor
                 buyBtn.interactable = true;
                 buyBtn.transform.GetChild(0).GetComponent<Text>().text = string.Format("直接花费{0}购买", cardsBottle.GetMoneyFormat(costs[selected]));
                 exchangeBtn.interactable = true;
-                exchangeBtn.transform.GetChild(0).GetComponent<Text>().text = string.Format("用三张卡片交换");
+                exchangeBtn.transform.GetChild(0).GetComponent<Text>().text = "用三张卡片交换";
                
                 switch (selected)
                 {

@@ -1,4 +1,3 @@
-using EvviNor;
 using UnityEngine;
 using UnityEngine.UI;
 
