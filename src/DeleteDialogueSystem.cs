@@ -12,28 +12,28 @@ public class DeleteDialogueSystem : MonoBehaviour
     {
         // Objects carried over from stages are found by tag and destroyed; a tag with no object is
         // skipped.
-        GameObject d = GameObject.FindWithTag("DialogueSystem");
-        if (d != null)
+        GameObject dialogueSystem = GameObject.FindWithTag("DialogueSystem");
+        if (dialogueSystem != null)
         {
-            Destroy(d);
+            Destroy(dialogueSystem);
         }
 
-        GameObject g = GameObject.FindWithTag("DXC_CutScene");
-        if (g != null)
+        GameObject cutScene = GameObject.FindWithTag("DXC_CutScene");
+        if (cutScene != null)
         {
-            Destroy(g);
+            Destroy(cutScene);
         }
 
-        GameObject f = GameObject.FindWithTag("Canvas_Update");
-        print(f);
-        GameObject pg = GameObject.FindWithTag("player_instance");
-        if (f != null)
+        GameObject updateCanvas = GameObject.FindWithTag("Canvas_Update");
+        print(updateCanvas);
+        GameObject player = GameObject.FindWithTag("player_instance");
+        if (updateCanvas != null)
         {
-            Destroy(f);
+            Destroy(updateCanvas);
         }
-        if (pg != null)
+        if (player != null)
         {
-            Destroy(pg);
+            Destroy(player);
         }
         
         
@@ -42,7 +42,7 @@ public class DeleteDialogueSystem : MonoBehaviour
             // Cleared before reloading, so the next run of this check does not reload again.
             PlayerPrefs.SetInt("reload_scene", NoScene);
             // Assumes an object tagged homeSetting exists; all of its children are switched on.
-            GameObject setting = GameObject.FindWithTag("homeSetting").gameObject;
+            GameObject setting = GameObject.FindWithTag("homeSetting");
             for (int i = 0;i < setting.transform.childCount;i++)
             {
                 setting.transform.GetChild(i).gameObject.SetActive(true);
