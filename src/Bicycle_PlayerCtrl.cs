@@ -282,9 +282,9 @@ public class Bicycle_PlayerCtrl : MonoBehaviour {
 	/// Computes only the next heading: true turns clockwise (up to right), false turns
 	/// counter-clockwise; currentDirection is left unchanged.
 	/// </summary>
-	public void ChangeDirect(bool direction)
+	public void ChangeDirect(bool clockwise)
 	{
-		if (direction)
+		if (clockwise)
 		{
 			switch (currentDirection)
 			{

@@ -32,12 +32,12 @@ public class ControlExposion : MonoBehaviour
     }
     IEnumerator BuildAndDestroy()
     {
-        GameObject tmpGo = Instantiate(exploGo);
-        tmpGo.GetComponent<Animator>().enabled = true;
-        tmpGo.GetComponent<SpriteRenderer>().enabled = true;
-        tmpGo.transform.position = new Vector3(Random.Range(-3f, 3f), Random.Range(-5f, 5f), 0);
+        GameObject explosion = Instantiate(exploGo);
+        explosion.GetComponent<Animator>().enabled = true;
+        explosion.GetComponent<SpriteRenderer>().enabled = true;
+        explosion.transform.position = new Vector3(Random.Range(-3f, 3f), Random.Range(-5f, 5f), 0);
         // Each spawned copy lives 1.3 seconds before it is destroyed.
         yield return new WaitForSeconds(1.3f);
-        Destroy(tmpGo);
+        Destroy(explosion);
     }
 }

@@ -29,8 +29,8 @@ public class ResetController : MonoBehaviour
 
     }
 
-	void ResetPlayPrefabVairable(string inStr) {
-        PlayerPrefs.DeleteKey(inStr);
+	void ResetPlayPrefabVairable(string key) {
+        PlayerPrefs.DeleteKey(key);
     }
 
 

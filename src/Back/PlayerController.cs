@@ -51,18 +51,18 @@ namespace Back
 
         public void Move(bool isRight = true)
         {
-            float tmpFloat;
+            float newX;
             if (isRight)
             {
                 // The distance moved is speed times frame time, so it does not depend on frame
                 // rate. For example, at speed 5 and 0.02 s the player moves 0.1 units.
-                tmpFloat = Time.deltaTime * speed + transform.localPosition.x;
+                newX = Time.deltaTime * speed + transform.localPosition.x;
             }
             else
             {
-                tmpFloat = -Time.deltaTime * speed + transform.localPosition.x;
+                newX = -Time.deltaTime * speed + transform.localPosition.x;
             }
-            this.transform.localPosition = new Vector3(tmpFloat, transform.localPosition.y, transform.localPosition.z);
+            this.transform.localPosition = new Vector3(newX, transform.localPosition.y, transform.localPosition.z);
 
             characterAnimator.SetBool("move", true);
         }

@@ -46,11 +46,11 @@ namespace com.belvotix.playmaker.actions
 			var lineRender = base.Fsm.GetOwnerDefaultTarget (this.gameObject).GetComponent<LineRenderer> ();
 			// Uses localPosition, so the end point matches world space only when the object has no
 			// parent transform.
-			var worldPos = base.Fsm.GetOwnerDefaultTarget (this.gameObject).GetComponent<Transform> ().localPosition;
+			var localPos = base.Fsm.GetOwnerDefaultTarget (this.gameObject).GetComponent<Transform> ().localPosition;
 			// Point 0 is the origin and point 1 the object, so the LineRenderer needs at least two
 			// positions.
 			lineRender.SetPosition (0, this.oriPos.Value);
-			lineRender.SetPosition (1, worldPos);
+			lineRender.SetPosition (1, localPos);
 		}
 	}
 }
