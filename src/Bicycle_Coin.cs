@@ -41,14 +41,14 @@ public class Bicycle_Coin : MonoBehaviour {
 			// seq.Duration() is read after both scale tweens are appended, so the drift lasts 0.5
 			// s; riding up adds a sideways drift as well.
 			seq.Append(transform.DOScale(new Vector3(2, 2, 2), 0.3f)).
-				 Append(transform.DOScale(new Vector3(0, 0, 0), 0.2f)).
+				 Append(transform.DOScale(Vector3.zero, 0.2f)).
 				 Insert(0, transform.DOLocalMoveX(transform.localPosition.x + 0.3f, seq.Duration())).
 				 Insert(0, transform.DOLocalMoveY(transform.localPosition.y + 0.3f, seq.Duration()));
 		}
 		else
 		{
 			seq.Append(transform.DOScale(new Vector3(2, 2, 2), 0.3f)).
-				 Append(transform.DOScale(new Vector3(0, 0, 0), 0.2f)).
+				 Append(transform.DOScale(Vector3.zero, 0.2f)).
 				 Insert(0, transform.DOLocalMoveY(transform.localPosition.y + 0.3f, seq.Duration()));
 		}
 		yield return new WaitForSeconds(0.5f);

@@ -48,22 +48,22 @@ public class Bicycle_PlayerCtrl : MonoBehaviour {
 
 			case Bicycle.PlayerCurrentDirection.up:
 
-				transform.position += new Vector3(0, 1, 0) * Time.deltaTime * speed;
+				transform.position += Vector3.up * Time.deltaTime * speed;
 				break;
 
 			case Bicycle.PlayerCurrentDirection.down:
 
-				transform.position += new Vector3(0, -1, 0) * Time.deltaTime * speed;
+				transform.position += Vector3.down * Time.deltaTime * speed;
 				break;
 
 			case Bicycle.PlayerCurrentDirection.left:
 
-				transform.position += new Vector3(-1, 0, 0) * Time.deltaTime * speed;
+				transform.position += Vector3.left * Time.deltaTime * speed;
 				break;
 
 			case Bicycle.PlayerCurrentDirection.right:
 
-				transform.position += new Vector3(1, 0, 0) * Time.deltaTime * speed;
+				transform.position += Vector3.right * Time.deltaTime * speed;
 				break;
 		}
 	}
