@@ -27,7 +27,7 @@ public class Bicycle_DataUI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        currentCoinsText.text = string.Format("{0}/{1}",currentCoins.ToString(),targetConis.ToString());
+        currentCoinsText.text = string.Format("{0}/{1}",currentCoins,targetConis);
         stepsLeftText.text = string.Format("剩余{0}步", stepsLeft);
         slider.value = stepsLeft;
         // Shaking turns on once fewer than 5 steps remain, e.g. at 4 of 20.

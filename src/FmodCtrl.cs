@@ -2,7 +2,7 @@ using UnityEngine;
 using FMODUnity;
 public class FmodCtrl : MonoBehaviour
 {
-    FMODUnity.StudioEventEmitter emitter;
+    StudioEventEmitter emitter;
     // Start is called before the first frame update
     void Start()
     {

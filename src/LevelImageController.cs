@@ -82,12 +82,12 @@ public class LevelImageController : MonoBehaviour
         if (PlayerPrefs.GetInt("hasFinishStudy") == 1)
         {
             //active
-            level6ImgGo.gameObject.SetActive(true);
+            level6ImgGo.SetActive(true);
         }
         else
         {
             //deactive
-            level6ImgGo.gameObject.SetActive(false);
+            level6ImgGo.SetActive(false);
         }
     }
     // Update is called once per frame
